@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LanguageCL : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LanguageCinema : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LanguageGLY : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LanguageTM : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

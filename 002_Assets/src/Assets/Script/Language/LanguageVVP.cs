@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LanguageVVP : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CLMedaiPlayerSphereGUI : MonoBehaviour {
+	
+	public MediaPlayerCtrl scrMedia;
+	
+}

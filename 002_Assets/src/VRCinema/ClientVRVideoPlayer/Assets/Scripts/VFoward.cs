@@ -1,0 +1,119 @@
+using UnityEngine;
+public class VFoward : MonoBehaviour 
+{
+		private int counter;
+		private int fadeInt;
+		private float lookTime;
+		private float animationTime;
+		private bool isLookButton;
+		private float fadeInTime;
+		private float fadeOutTime;
+		private float scaleTimes;
+		private Vector3 buttonScale;
+		private Renderer rend;
+		private Color tempColor;
+		private Color firstColor;
+		private Vector3 tempScale;
+		private Vector3 firstScale;
+		private GameObject cursorFront;
+		private GameObject helpMessage;
+		private GameObject camerabundle;
+
+		void Start () 
+		{
+			counter = 0;
+			fadeInt = 0;
+			lookTime = 0f;
+			animationTime = 0f;
+			isLookButton = false;
+			
+			fadeInTime = 0.1f;
+			fadeOutTime = 0.15f;
+			scaleTimes = 1.2f;
+			
+			buttonScale = transform.localScale;
+			rend = GetComponent<Renderer>();
+			rend.enabled = true;
+			tempColor = rend.material.color;
+			tempColor.a = 0.3F;
+			rend.material.color = tempColor;
+			
+			cursorFront = GameObject.Find ("CursorFront");
+			helpMessage = GameObject.Find ("HelpMessage");
+		    camerabundle = GameObject.FindWithTag("CameraBundle");
+		}
+	
+		void Update () 
+		{
+			if (fadeInt == 1) {
+					animationTime += Time.deltaTime;
+					tempColor.a = (0.8F - firstColor.a) / fadeInTime * animationTime + firstColor.a;
+					rend.material.color = tempColor;
+					tempScale.x = (buttonScale.x * scaleTimes - firstScale.x) / fadeInTime * animationTime + firstScale.x;
+					tempScale.y = (buttonScale.y * scaleTimes - firstScale.y) / fadeInTime * animationTime + firstScale.y;
+					transform.localScale = tempScale;
+					if (animationTime >= fadeInTime) {
+							tempColor.a = 0.8F;
+							rend.material.color = tempColor;
+							fadeInt = 0;
+					}
+			} else if (fadeInt == -1) {
+					animationTime += Time.deltaTime;
+					tempColor.a = (0.3F - firstColor.a) / fadeOutTime * animationTime + firstColor.a;
+					rend.material.color = tempColor;
+					tempScale.x = (buttonScale.x - firstScale.x) / fadeOutTime * animationTime + firstScale.x;
+					tempScale.y = (buttonScale.y - firstScale.y) / fadeOutTime * animationTime + firstScale.y;
+					transform.localScale = tempScale;
+					if (animationTime >= fadeOutTime) {
+							tempColor.a = 0.3F;
+							rend.material.color = tempColor;
+							fadeInt = 0;
+					}
+			}
+		
+			if (isLookButton) {
+					lookTime += Time.deltaTime;
+					if (lookTime >= GData.PlayerButtonTimeLimit) { //瞄准前进按钮超过指定时间进行操作
+							counter++;
+							lookTime = 0f;
+							isLookButton = false;
+					
+							camerabundle.SendMessage ("Mfoward");
+					
+					}
+			}
+		}
+	
+	
+		void OnTriggerEnter(Collider other){
+				if (other.gameObject.tag == "Cursor") {
+						helpMessage.SendMessage ("CallHelpMessage", GData.MyLanguagePack [10]);
+						cursorFront.SendMessage ("LockOn", GData.PlayerButtonTimeLimit);
+						//透明度变化
+						fadeInt = 1;
+						animationTime = 0f;
+			
+						isLookButton = true;
+						firstColor = rend.material.color;
+						firstScale = transform.localScale;
+			
+				}
+		}
+	
+	
+	
+		void OnTriggerExit(Collider other){
+				if (other.gameObject.tag == "Cursor") {
+			
+						cursorFront.SendMessage("LockOff");
+						fadeInt = -1;
+						lookTime = 0f;
+						animationTime = 0f;
+			
+						isLookButton = false;
+						firstColor = rend.material.color;
+						firstScale = transform.localScale;
+			
+				}
+		}
+}
