@@ -134,7 +134,7 @@ namespace UnityEngine
 		{
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsInterface) return null;
 			Component c = AddComponent(go, type, false);
-			if (c is MonoBehaviour) { Fill((MonoBehaviour)c); if (!building && go.activeInHierarchy) Awaken((MonoBehaviour)c); }
+			if (c is MonoBehaviour && !building) { Fill((MonoBehaviour)c); if (go.activeInHierarchy) Awaken((MonoBehaviour)c); }
 			return c;
 		}
 
@@ -169,7 +169,7 @@ namespace UnityEngine
 		public static void BeginBuild() { building = true; }
 		public static void EndBuild(IEnumerable<MonoBehaviour> sceneBehaviours)
 		{
-			foreach (MonoBehaviour mb in sceneBehaviours.ToList()) Fill(mb);
+			foreach (MonoBehaviour mb in sceneBehaviours.Concat(behaviours.Where(b => !b.awoken)).Distinct().ToList()) Fill(mb);
 			building = false;
 			foreach (MonoBehaviour mb in behaviours.ToList())
 				if (!mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Awaken(mb);
@@ -179,6 +179,7 @@ namespace UnityEngine
 		/// <summary>Fills the null serialized fields of a scene behaviour as the scene would (DESIGN.md).</summary>
 		public static void Fill(MonoBehaviour mb)
 		{
+			if (mb.GetType().Assembly == typeof(Engine).Assembly) return;
 			foreach (FieldInfo f in SerializedFields(mb.GetType()))
 			{
 				if (f.GetCustomAttribute<HideInInspector>() != null) continue;

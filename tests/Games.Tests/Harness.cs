@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityPlayer;
+
+// The engine is one static world: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Games.Tests
+{
+	/// <summary>Starts the player on a scene with a fresh data folder, as the start command does.</summary>
+	public static class Harness
+	{
+		public static StringWriter Log;
+
+		public static ScenePlayer Start(string scene)
+		{
+			Log = new StringWriter();
+			ScenePlayer player = new ScenePlayer(Path.Combine(Path.GetTempPath(), "games-tests", Guid.NewGuid().ToString("N")), Log);
+			player.Load(scene);
+			return player;
+		}
+
+		public static T Get<T>(string path) where T : Component { return SceneTable.Lookup(path).GetComponent<T>(); }
+	}
+}
