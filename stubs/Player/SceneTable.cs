@@ -1,6 +1,6 @@
 // Part of the Unity player stand-in: the scene table. Scenes are not written; for each scene the table lays out
 // the few objects (by path) that carry its scripts, as far as the code needs to find them. Grammar, one a line:
-//   scene NAME ASSEMBLY            starts a scene whose scripts come from ASSEMBLY
+//   scene NAME ASSEMBLY            starts (or, in another file, goes on with) a scene whose scripts come from ASSEMBLY
 //   [-]PATH: Type Type ...         an object (inactive with -) carrying these components
 //   PATH.Type.member = v, v        a value: numbers, text, "x y z", or paths of objects for object fields
 //   PATH.tag = TAG                 the object's tag
@@ -39,7 +39,7 @@ namespace UnityPlayer
 				if (line.StartsWith("scene "))
 				{
 					string[] p = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-					scenes[p[1]] = current = new SceneDef { assembly = p[2] };
+					if (!scenes.TryGetValue(p[1], out current)) scenes[p[1]] = current = new SceneDef { assembly = p[2] };
 				}
 				else current.lines.Add(line);
 			}

@@ -9,7 +9,7 @@ using UnityPlayer;
 namespace Games.Tests
 {
 	/// <summary>Starts the player on a scene with a fresh data folder, as the start command does.</summary>
-	public static class Harness
+	public static partial class Harness
 	{
 		public static StringWriter Log;
 
@@ -19,6 +19,14 @@ namespace Games.Tests
 			ScenePlayer player = new ScenePlayer(Path.Combine(Path.GetTempPath(), "games-tests", Guid.NewGuid().ToString("N")), Log);
 			player.Load(scene);
 			return player;
+		}
+
+		/// <summary>Starts the server stand-in with a fresh store, then the player on an app scene.</summary>
+		public static ScenePlayer StartApp(string scene)
+		{
+			ServerStandIn.Stop();
+			WWW.serverAddress = ServerStandIn.Start();
+			return Start(scene);
 		}
 
 		public static T Get<T>(string path) where T : Component { return SceneTable.Lookup(path).GetComponent<T>(); }
