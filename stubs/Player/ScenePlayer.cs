@@ -1,5 +1,5 @@
 // The Unity player stand-in: loads a scene from the scene table and plays it on virtual time, taking the
-// commands of DESIGN.md (show, click, type, drag, up, touch, gaze, magnet, key, wait, frames, scene, quit).
+// commands of DESIGN.md (show, click, type, drag, up, touch, gaze, magnet, key, wait, frames, scene, quit) and the head's nod and turn.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -53,8 +53,10 @@ namespace UnityPlayer
 				case "drag": Drag(Find(a[1]), Num(a[2]), Num(a[3])); break;
 				case "up": Up(); break;
 				case "touch": Touch(Find(a[1])); break;
-				case "gaze": Gaze(Find(a[1])); break;
-				case "magnet": System.Type.GetType("CardboardMagnetSensor, Plugins").GetMethod("Click").Invoke(null, null); Engine.Step(); break;
+				case "gaze": Physics.gazeOffset = new Vector3(a.Length > 2 ? Num(a[2]) : 0, 0, 0); Gaze(Find(a[1])); break;
+				case "magnet": CardboardMagnetSensor.Click(); Engine.Step(); break;
+				case "nod": Head(new[] { 5f, 10, 15, 20, 15, 10, 5, 0 }, null); break;
+				case "turn": Head(null, Num(a[1])); break;
 				case "key": Input.PressKey(a[1] == "Back" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Engine.Step(); break;
 				case "wait": Engine.Wait(Num(a[1])); break;
 				case "frames": for (int i = 0; i < int.Parse(a[1]); i++) Engine.Step(); break;
@@ -165,6 +167,19 @@ namespace UnityPlayer
 			Engine.Step();
 		}
 
+		// the Cardboard head tracker moves the head tagged CardboardHead: a nod tips it 20 degrees down and back up
+		// over 8 frames; a turn swings it to a heading (yaw) over 4 frames
+		static void Head(float[] pitches, float? yaw)
+		{
+			Transform head = GameObject.FindWithTag("CardboardHead").transform;
+			Vector3 from = head.localEulerAngles;
+			for (int i = 1; i <= (pitches == null ? 4 : pitches.Length); i++)
+			{
+				head.localEulerAngles = new Vector3(pitches == null ? from.x : pitches[i - 1], yaw == null ? from.y : from.y + (yaw.Value - from.y) * i / 4f, 0);
+				Engine.Step();
+			}
+		}
+
 		// ---------- what would be on screen ----------
 		public string Show()
 		{
@@ -191,6 +206,7 @@ namespace UnityPlayer
 				else if (c is Image && ((Image)c).sprite != null) sb.Append(" image=" + ((Image)c).sprite.name);
 				else if (c is RawImage && ((RawImage)c).texture != null) sb.Append(" image=" + ((RawImage)c).texture.name);
 				else if (c is CanvasGroup && ((CanvasGroup)c).alpha < 1) sb.Append(" alpha=" + ((CanvasGroup)c).alpha.ToString("0.##", CultureInfo.InvariantCulture));
+				else if (c is MeshFilter) sb.Append(" mesh=" + ((MeshFilter)c).mesh.name);   // a model loaded at run time
 			}
 			return sb.ToString();
 		}

@@ -2,7 +2,7 @@
 // the few objects (by path) that carry its scripts, as far as the code needs to find them. Grammar, one a line:
 //   scene NAME ASSEMBLY            starts (or, in another file, goes on with) a scene whose scripts come from ASSEMBLY
 //   [-]PATH: Type Type ...         an object (inactive with -) carrying these components
-//   PATH.Type.member = v, v        a value: numbers, text, "x y z", or paths of objects for object fields
+//   PATH.Type.member = v, v        a value: numbers, text, "x y z", or paths of objects for object fields (member.sub: in a struct field)
 //   PATH.tag = TAG                 the object's tag
 //   PATH.event -> [PATH:]Type.Method   a persistent listener of a Button/Toggle/InputField/Slider event
 //   screen PATH                    what a tap off every UI element lands on (a full-screen touch area)
@@ -114,7 +114,7 @@ namespace UnityPlayer
 
 		static Type Resolve(Assembly app, string name)
 		{
-			foreach (Assembly a in new[] { app, typeof(GameObject).Assembly }.Concat(AppDomain.CurrentDomain.GetAssemblies()))
+			foreach (Assembly a in new[] { app, typeof(GameObject).Assembly }.Concat(app.GetReferencedAssemblies().Select(Assembly.Load)).Concat(AppDomain.CurrentDomain.GetAssemblies()))
 			{
 				Type t = a.GetType(name) ?? a.GetTypes().FirstOrDefault(x => x.Name == name && typeof(Component).IsAssignableFrom(x));
 				if (t != null) return t;
@@ -125,15 +125,21 @@ namespace UnityPlayer
 		void Assign(Assembly app, string left, string value)
 		{
 			if (left.EndsWith(".tag")) { Make(left.Substring(0, left.Length - 4)).tag = value; return; }
-			int dot2 = left.LastIndexOf('.'), dot1 = left.LastIndexOf('.', dot2 - 1);
+			int dot1 = left.IndexOf('.', left.LastIndexOf('/') + 1), dot2 = left.IndexOf('.', dot1 + 1);
 			GameObject go = Make(left.Substring(0, dot1));
 			Type type = Resolve(app, left.Substring(dot1 + 1, dot2 - dot1 - 1));
 			object target = type == typeof(Transform) || type == typeof(RectTransform) ? go.transform : go.GetComponent(type);
-			string member = left.Substring(dot2 + 1);
-			FieldInfo f = type.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			PropertyInfo p = f == null ? type.GetProperty(member) : null;
+			Set(target, type, left.Substring(dot2 + 1).Split('.'), 0, value);
+		}
+
+		// PATH.Type.field.sub = v: a member of a serialized struct field, as the inspector sets it
+		static void Set(object target, Type type, string[] members, int i, string value)
+		{
+			FieldInfo f = type.GetField(members[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			PropertyInfo p = f == null ? type.GetProperty(members[i]) : null;
 			Type mt = f != null ? f.FieldType : p.PropertyType;
-			object v = Parse(mt, value);
+			object v = i + 1 < members.Length ? (f != null ? f.GetValue(target) : p.GetValue(target)) : Parse(mt, value);
+			if (i + 1 < members.Length) Set(v, mt, members, i + 1, value);   // v is the boxed struct: set inside, then put it back
 			if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
 		}
 
@@ -175,7 +181,8 @@ namespace UnityPlayer
 			Component target = targetPath != null ? Make(targetPath).GetComponent(type) : null;
 			Func<Component> find = () => target ?? Engine.AllObjects().SelectMany(g => g.GetComponents<Component>()).FirstOrDefault(type.IsInstanceOfType);
 			MethodInfo m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).First(x => x.Name == method);
-			if (m.GetParameters().Length == 0) ev.AddPersistentListener(new UnityAction(() => m.Invoke(find(), null)));
+			if (target != null) ev.AddPersistentListener(target, m);
+			else if (m.GetParameters().Length == 0) ev.AddPersistentListener(new UnityAction(() => m.Invoke(find(), null)));
 			else ev.AddPersistentListener(new UnityAction<object>(a => m.Invoke(find(), new[] { a })));
 		}
 	}

@@ -39,7 +39,7 @@ sealed class Store
 		foreach (var id in data["cl_youtube"].AsObject().Select(p => p.Key)) media["/vi/" + id + "/mqdefault.jpg"] = ".jpg";
 	}
 
-	// every image / video / audio URL in the data is served by the stand-in itself (content packages are not)
+	// every image / video / audio URL in the data is served by the stand-in itself (content packages: Package)
 	void AddMedia(JsonNode n)
 	{
 		if (n is JsonObject o) foreach (var p in o) AddMedia(p.Value);
@@ -59,6 +59,7 @@ sealed class Store
 		lock (this)
 		{
 			if (media.TryGetValue(path, out var ext)) return Media(ext);
+			if (contents.Any(c => new Uri((string)c["movieurl"]).AbsolutePath == path)) return Package();
 			string name = path[(path.LastIndexOf('/') + 1)..];
 			switch (name)
 			{
@@ -159,8 +160,9 @@ sealed class Store
 		IEnumerable<JsonObject> list = contents;
 		if (!string.IsNullOrEmpty(f("curation"))) list = list.Where(c => ((string)c["curation"]).Split('$').Contains(f("curation")));
 		if (!string.IsNullOrEmpty(f("world_id"))) list = list.Where(c => (string)c["world_id"] == f("world_id"));
-		if (!string.IsNullOrEmpty(f("search")))
-			list = list.Where(c => ((string)c["title"] + " " + WorldName(c)).Contains(f("search"), StringComparison.OrdinalIgnoreCase));
+		if (!string.IsNullOrEmpty(f("search")))   // search_option 1: code search (the content's id)
+			list = f("search_option") == "1" ? list.Where(c => (string)c["id"] == f("search"))
+				: list.Where(c => ((string)c["title"] + " " + WorldName(c)).Contains(f("search"), StringComparison.OrdinalIgnoreCase));
 		list = f("option") switch
 		{
 			"2" => list.OrderByDescending(c => (string)c["createtime"]),
@@ -329,6 +331,20 @@ sealed class Store
 		".mp3" => new(200, "audio/mpeg", Mp3),
 		_ => new(200, "image/png", Png), // every placeholder image is a PNG, whatever the URL's extension
 	};
+
+	// a content package: the one small content shipped in content/ (DataFile, Object, Sound, Texture, Video) as a zip
+	static Reply Package()
+	{
+		var z = new MemoryStream();
+		using (var zip = new System.IO.Compression.ZipArchive(z, System.IO.Compression.ZipArchiveMode.Create, true))
+		{
+			foreach (var dir in new[] { "DataFile/", "Object/", "Sound/", "Texture/", "Video/" }) zip.CreateEntry(dir);
+			foreach (var res in typeof(Store).Assembly.GetManifestResourceNames().Where(r => r.StartsWith("content/")))
+				using (var e = zip.CreateEntry(res["content/".Length..]).Open())
+					typeof(Store).Assembly.GetManifestResourceStream(res).CopyTo(e);
+		}
+		return new(200, "application/zip", z.ToArray());
+	}
 
 	// a blank (light grey) RGB PNG of the given size
 	static byte[] MakePng(int w, int h)

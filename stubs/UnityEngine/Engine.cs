@@ -36,9 +36,10 @@ namespace UnityEngine
 		/// <summary>Clears everything: a new run of the player.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in AllObjects()) Kill(go);   // the last run's objects are gone: they read as null (singletons)
 			roots.Clear(); persistent.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			pendingScene = null; pendingLoad = null; sceneName = ""; frameCount = 0; fixedTime = 0;
-			Time.time = 0; Input.Clear(); Camera.mainCamera = null; PlayerPrefs.Reload(); Physics.gazeTarget = null;
+			Time.time = 0; Input.Clear(); Camera.mainCamera = null; PlayerPrefs.Reload(); Physics.gazeTarget = null; Resources.Clear(); Quit = null;
 		}
 
 		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
@@ -184,10 +185,12 @@ namespace UnityEngine
 			{
 				if (f.GetCustomAttribute<HideInInspector>() != null) continue;
 				Type ft = f.FieldType;
+				if (ft == typeof(string) || ft.IsArray) { if (f.GetValue(mb) == null) f.SetValue(mb, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : (object)""); }   // as Unity: "" and empty arrays, never null
 				if (typeof(Object).IsAssignableFrom(ft))
 				{
 					if ((f.GetValue(mb) as Object) == null) f.SetValue(mb, SceneValue(mb, ft, f.Name));
 				}
+				else if (ft == typeof(string)) { if (f.GetValue(mb) == null) f.SetValue(mb, ""); }   // Unity serializes a string as ""
 				else if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
 					Array a = (Array)f.GetValue(mb);
@@ -211,7 +214,8 @@ namespace UnityEngine
 			if (type == typeof(GameObject) || type == typeof(Object)) return NewBlank(name, mb.transform);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				if (typeof(MonoBehaviour).IsAssignableFrom(type) || type == typeof(Camera))
+				// a manager or camera is the scene's one instance; a UI element (Text, InputField, ...) is its own object
+				if ((typeof(MonoBehaviour).IsAssignableFrom(type) && !typeof(EventSystems.UIBehaviour).IsAssignableFrom(type)) || type == typeof(Camera))
 				{
 					Component found = AllObjects().SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
 					if (found != null) return found;
@@ -270,7 +274,7 @@ namespace UnityEngine
 			List<GameObject> targets = broadcast ? go.GetComponentsInChildren<Transform>(false).Select(t => t.gameObject).ToList() : new List<GameObject> { go };
 			foreach (GameObject t in targets)
 				foreach (MonoBehaviour mb in t.GetComponents<MonoBehaviour>())
-					if (Method(mb.GetType(), method) != null) Call(mb, method, args);
+					if (Method(mb.GetType(), method) != null && Call(mb, method, args) is IEnumerator r) StartCoroutine(mb, r, method);   // a coroutine, as Unity starts it
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
@@ -455,6 +459,7 @@ namespace UnityEngine
 
 		static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
+			List<Transform> children = src.transform.children.ToList();   // as they were: the copy may go under src itself
 			GameObject go = new GameObject(src.name, parent);
 			go.isPrefab = false;
 			if (parent == null) AddRoot(go);
@@ -464,7 +469,7 @@ namespace UnityEngine
 			((RectTransform)t).sizeDelta = ((RectTransform)st).sizeDelta;
 			map[src] = go; map[st] = t;
 			foreach (Component c in src.components) if (!(c is Transform)) map[c] = AddComponent(go, c.GetType(), false);
-			foreach (Transform child in st.children) Clone(child.gameObject, t, map);
+			foreach (Transform child in children) Clone(child.gameObject, t, map);
 			return go;
 		}
 
@@ -486,6 +491,7 @@ namespace UnityEngine
 		{
 			Object o = v as Object;
 			if (!ReferenceEquals(o, null)) { Object m; return map.TryGetValue(o, out m) ? m : o; }
+			if (v is Events.UnityEventBase) return ((Events.UnityEventBase)v).CopyFor(x => Remap(x, map) as Object);   // as Unity: the copy's own event
 			if (v is Array)
 			{
 				Array a = (Array)((Array)v).Clone();

@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent); }
+		public static T[] FindObjectsOfType<T>() where T : Object { return Engine.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => new Object[] { g }.Concat(g.GetComponents<Component>())).OfType<T>().ToArray(); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }

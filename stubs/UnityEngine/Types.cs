@@ -160,6 +160,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		internal static void Clear() { loaded.Clear(); }
 		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		static Object Load(string path, Type type)
@@ -180,8 +181,9 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>What the player's gaze or touch points at: every ray hits it.</summary>
+		/// <summary>What the player's gaze or touch points at: every ray hits it, gazeOffset from its centre.</summary>
 		public static GameObject gazeTarget;
+		public static Vector3 gazeOffset;
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray.origin, ray.direction, out hit, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
@@ -190,7 +192,7 @@ namespace UnityEngine
 			Collider c = gazeTarget.GetComponent<Collider>();
 			if (c == null || !c.enabled) return false;
 			hit.hitCollider = c;
-			hit.point = gazeTarget.transform.position;
+			hit.point = gazeTarget.transform.position + gazeOffset;
 			return true;
 		}
 	}
@@ -274,7 +276,12 @@ namespace UnityEngine
 		public LightType type = LightType.Point;
 	}
 	public class Canvas : Behaviour { public float scaleFactor = 1; public RenderMode renderMode; }
-	public class CanvasGroup : Component { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
+	public class CanvasGroup : Component
+	{
+		float a = 1;
+		public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }   // Unity keeps it in 0..1
+		public bool interactable = true, blocksRaycasts = true;
+	}
 	public class AudioListener : Behaviour { }
 	public class AudioClip : Object { public float length; }
 	public class AudioSource : Behaviour

@@ -20,6 +20,25 @@ namespace UnityEngine.Events
 		public int GetPersistentEventCount() { return persistent.Count; }
 		public void SetPersistentListenerState(int index, UnityEventCallState state) { persistent[index] = new KeyValuePair<Delegate, UnityEventCallState>(persistent[index].Key, state); }
 		public void AddPersistentListener(Delegate call) { persistent.Add(new KeyValuePair<Delegate, UnityEventCallState>(call, UnityEventCallState.RuntimeOnly)); }
+		// a call on one object's method: Instantiate re-points it to the copy of that object (a prefab's own buttons)
+		readonly Dictionary<Delegate, KeyValuePair<Object, System.Reflection.MethodInfo>> bound = new Dictionary<Delegate, KeyValuePair<Object, System.Reflection.MethodInfo>>();
+		public void AddPersistentListener(Object target, System.Reflection.MethodInfo m)
+		{
+			Delegate call = m.GetParameters().Length == 0 ? (Delegate)new UnityAction(() => m.Invoke(target, null)) : new UnityAction<object>(a => m.Invoke(target, new[] { a }));
+			bound[call] = new KeyValuePair<Object, System.Reflection.MethodInfo>(target, m);
+			AddPersistentListener(call);
+		}
+		internal UnityEventBase CopyFor(Func<Object, Object> remap)
+		{
+			UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(GetType());
+			foreach (KeyValuePair<Delegate, UnityEventCallState> p in persistent)
+			{
+				KeyValuePair<Object, System.Reflection.MethodInfo> b;
+				if (bound.TryGetValue(p.Key, out b)) copy.AddPersistentListener(remap(b.Key), b.Value); else copy.AddPersistentListener(p.Key);
+				copy.SetPersistentListenerState(copy.persistent.Count - 1, p.Value);
+			}
+			return copy;
+		}
 		protected void Fire(params object[] args)
 		{
 			List<Delegate> calls = persistent.Where(p => p.Value != UnityEventCallState.Off).Select(p => p.Key).Concat(runtime).ToList();

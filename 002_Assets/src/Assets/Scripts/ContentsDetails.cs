@@ -238,6 +238,7 @@ public class ContentsDetails : MonoBehaviour {
 		SetTextPanelSize(contentsDetailPanelObj.contentsDescription.gameObject);
 
 		//"제공된 콘텐츠"에 리뷰를 달지 못하게 하기 위함
+		addReview_Button.SetActive(true);
 		if(contentsListPHP.admin.Contains("$"))
 		{
 			string[] adminArr = contentsListPHP.admin.Split('$');

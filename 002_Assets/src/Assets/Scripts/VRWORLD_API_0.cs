@@ -991,10 +991,10 @@ public class VRWORLD_API_0 : MonoBehaviour
                 case "PAYMENT":
                     Viewer_ObjectControl.AlertButton_Payment.PayAction.Clear();
                     StartCoroutine(Viewer_ObjectControl.AlertControl.AlertMessageOnOff(Viewer_ObjectControl.AlertControl.PaymentAlertCanvas, true));
-                    string[] cardLastNumber = Load.LoadStringArray("card");
+                    string[] cardLastNumber = Load.LoadStringArray("card" + Load.LoadString("member_id"));
                     string member_id = Load.LoadString("member_id");
                     // 카드정보가 없을때
-                    if (cardLastNumber + member_id == null)
+                    if (cardLastNumber.Length == 0)
                     {
                         if (Application.systemLanguage.Equals(SystemLanguage.Korean))
                         {

@@ -8,7 +8,7 @@ public class MedaiPlayerIntroSphereGUI : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		if (PlayerPrefs.GetString ("AllVolumeSet") == string.Empty) {
+		if (!PlayerPrefs.HasKey ("AllVolume")) {
 			scrMedia.SetVolume (0.5f);
 		} else {
 			scrMedia.SetVolume(PlayerPrefs.GetFloat("AllVolume"));

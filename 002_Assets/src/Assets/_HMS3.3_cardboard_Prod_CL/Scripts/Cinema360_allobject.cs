@@ -141,7 +141,7 @@ public class AllobjectCinema : MonoBehaviour
 	}
 	
 	//RECENTER EVENT
-	void allreset(){
+	void allReset(){
 		this.transform.rotation = resetTarget.transform.rotation;
 	}
 }

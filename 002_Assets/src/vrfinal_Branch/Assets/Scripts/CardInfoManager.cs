@@ -48,7 +48,7 @@ public class CardInfoManager : MonoBehaviour {
 
 	private void Start(){
 		LanguageSet ();
-		if(Load.LoadStringArray("card"+Load.LoadString("member_id")) != null){
+		if(Load.LoadStringArray("card"+Load.LoadString("member_id")).Length > 0){
 			GetCardInfoFromLocal ();
 		}
 	}
