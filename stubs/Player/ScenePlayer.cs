@@ -1,5 +1,5 @@
 // The Unity player stand-in: loads a scene from the scene table and plays it on virtual time, taking the
-// commands of DESIGN.md (show, click, type, drag, up, touch, gaze, magnet, key, wait, frames, scene, quit) and the head's nod and turn.
+// commands of DESIGN.md (show, click, type, drag, up, touch, gaze, magnet, key, wait, frames, scene, quit), scroll (a list to its end) and the head's nod and turn.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -57,6 +57,7 @@ namespace UnityPlayer
 				case "magnet": CardboardMagnetSensor.Click(); Engine.Step(); break;
 				case "nod": Head(new[] { 5f, 10, 15, 20, 15, 10, 5, 0 }, null); break;
 				case "turn": Head(null, Num(a[1])); break;
+				case "scroll": Scroll(Find(a[1])); break;
 				case "key": Input.PressKey(a[1] == "Back" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), a[1])); Engine.Step(); break;
 				case "wait": Engine.Wait(Num(a[1])); break;
 				case "frames": for (int i = 0; i < int.Parse(a[1]); i++) Engine.Step(); break;
@@ -144,6 +145,7 @@ namespace UnityPlayer
 		{
 			Up();
 			Physics.gazeTarget = go;
+			Physics.gazeOffset = Vector3.zero;
 			GameObject receiver = go.GetComponents<Component>().Any(c => c is IPointerDownHandler) || table.screenPath == null ? go : Find(table.screenPath);
 			Vector2 p = ScreenPoint(go);
 			PointerEventData e = new PointerEventData { position = p, pressPosition = p, pointerPress = receiver };
@@ -152,6 +154,14 @@ namespace UnityPlayer
 			Engine.Step();
 			Input.SetTouch(p, TouchPhase.Ended);
 			Pointer<IPointerUpHandler>(receiver, h => h.OnPointerUp(e));
+			Engine.Step();
+		}
+
+		// a list dragged to its end: its collider meets the trigger tagged MoreItem (the lists page on that)
+		void Scroll(GameObject go)
+		{
+			Collider more = GameObject.FindGameObjectsWithTag("MoreItem").Select(m => m.GetComponent<Collider>()).FirstOrDefault(c => c != null);
+			if (more != null) go.SendMessage("OnTriggerEnter", more, SendMessageOptions.DontRequireReceiver);
 			Engine.Step();
 		}
 

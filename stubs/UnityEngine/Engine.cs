@@ -39,7 +39,7 @@ namespace UnityEngine
 			foreach (GameObject go in AllObjects()) Kill(go);   // the last run's objects are gone: they read as null (singletons)
 			roots.Clear(); persistent.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); toDestroy.Clear();
 			pendingScene = null; pendingLoad = null; sceneName = ""; frameCount = 0; fixedTime = 0;
-			Time.time = 0; Input.Clear(); Camera.mainCamera = null; PlayerPrefs.Reload(); Physics.gazeTarget = null; Resources.Clear(); Quit = null;
+			Time.time = 0; Input.Clear(); Camera.mainCamera = null; PlayerPrefs.Reload(); Physics.gazeTarget = null; Physics.gazeOffset = Vector3.zero; Resources.Clear(); Quit = null;
 		}
 
 		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }

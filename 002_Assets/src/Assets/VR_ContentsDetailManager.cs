@@ -133,7 +133,7 @@ public class VR_ContentsDetailManager : MonoBehaviour {
 			originalColor = Color.white;
 			GetComponent<Text> ().color = hoveredColor;
 		} else if (objName.Equals ("AddReview_Button")) {
-			originalColor = new Color (0.0f, 0.0f, 0.0f, 55.0f);
+			originalColor = new Color (0.0f, 0.0f, 0.0f, 55.0f / 255.0f);
 			transform.GetComponent<Image> ().color = hoveredColor;
 		} 
 	}

@@ -47,7 +47,7 @@ public class VR_JobManager : MonoBehaviour {
 		// 직종 화면에서의 뒤로가기 버튼은 시작 화면 추가정보 팝업창과 홈 확인 팝업창의 버튼으로도 이어짐
 		if (gameObject.name.Equals ("Button_back")) {
 			if (SceneManager.GetActiveScene ().name.Equals ("Start-Scene"))
-				additionalInfoManager.OnClickBackButton ();
+				additionalInfoManager.OnClickBackButton_jobPanel ();
 			else if (SceneManager.GetActiveScene ().name.Equals ("Home-Scene"))
 				jobManager.OnClickBackButton ();
 		} else if (gameObject.name.Contains ("JobItem")) {

@@ -29,9 +29,9 @@ public class AndroidManager : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Escape) && escapeNum.Equals(0))
         {
             Debug.Log("escape button");
-            escapeNum += 1;
             if (currentPanelDistinguisher.currentPanelName.Equals("MainPanel"))
             {
+                escapeNum += 1;
                 Debug.Log("동작!");
                 CancelInvoke("BackButtonUpdate");
                 ShowQuitNotification();

@@ -585,6 +585,7 @@ public class ChangePasswordManager : MonoBehaviour
             }
             alertMessageCtrl.ShowAlertMessage(message, 3f, 0.01f);
 
+            Save.SaveString("password", newPassword_InputField.GetComponent<InputField>().text);
             InitializeInputFields();
         }
         else

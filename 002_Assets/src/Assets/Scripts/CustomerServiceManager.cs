@@ -154,14 +154,17 @@ public class CustomerServiceManager : MonoBehaviour {
         switch (Application.systemLanguage)
         {
             case SystemLanguage.Korean:
+                customerServiceText.GetComponent<Text>().text = "고객센터";
                 questionButtonText.text = "질문하기";
                 qnaButtonText.text = "Q&A";
                 break;
             case SystemLanguage.ChineseSimplified:
+                customerServiceText.GetComponent<Text>().text = "客户服务";
                 questionButtonText.text = "提问";
                 qnaButtonText.text = "Q&A";
                 break;
             default: // English
+                customerServiceText.GetComponent<Text>().text = "CUSTOMER SERVICE";
                 questionButtonText.text = "QUESTION";
                 qnaButtonText.text = "Q&A";
                 break;

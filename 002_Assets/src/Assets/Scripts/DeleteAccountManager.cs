@@ -458,9 +458,9 @@ public class DeleteAccountManager : MonoBehaviour {
     private void DeleteAccount() {
 
         string[] _keys = { "member_id", "keepVRMode", "email", "name", "phone", "birth", "gender", "job", "contents_id", "password", "VRCameraPos", "camMode", "no_ad", "pushOn", "cursorTime", "saveVRMode", "select_option", "network_connected", "today", "lowBattery", "networkState_wifi", "movieurl", "movie3d", "contents_title", "network_option", "recentAccess", "isAppMode" };
-        SaveDeleteKeys(_keys);
-
         DeleteContentsFiles();
+
+        SaveDeleteKeys(_keys);
 
         //OneSignal tags
         List<string> tags = new List<string> { "member_id", "email", "phone", "birth", "gender" };

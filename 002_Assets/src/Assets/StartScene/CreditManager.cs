@@ -68,6 +68,7 @@ public class CreditManager : MonoBehaviour
         AVPRO_MediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.RelativeToStreamingAssetsFolder, url, true);
         AVPRO_MediaPlayer.Control.SeekFast(0.0f);
         InvokeRepeating("CloseUpdate", 0.0f, 0.01f);
+        InvokeRepeating("TimeUpdate", 0.0f, 1.0f); // 스킵버튼
     }
 
     private void MatUpdate()

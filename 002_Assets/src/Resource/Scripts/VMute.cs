@@ -88,8 +88,8 @@ public class VMute : MonoBehaviour {
 				vUnMute.transform.localPosition = tempPostion;
 				GData.AllVolume = 0f;
 				PlayerPrefs.SetFloat("AllVolume", 0f);
-				camerabundle.SendMessage("Mvolume", 0f);
-				volumState.SendMessage("VolumMove", 0f);
+				camerabundle.SendMessage("Mvolume", (object)0f);
+				volumState.SendMessage("VolumMove", (object)0f);
 			}
 		}
 	}

@@ -569,7 +569,7 @@ public class AddItemContentsList : MonoBehaviour
             }
             else if (itemNum > _jsonCount - 10) //when the number of remains are under 10, add rest of the items.
             {
-                for (int i = _jsonCount - itemNum, j = 0; j < i; j++)
+                for (int i = _jsonCount - itemNum, j = 0; j < i || (i > 0 && itemNum < 1); j++)
                 {
                     if (itemNum < 1 && curationNum <= curationCount)
                     {

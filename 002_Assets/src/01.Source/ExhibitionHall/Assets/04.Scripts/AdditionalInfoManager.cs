@@ -255,9 +255,9 @@ public class AdditionalInfoManager : MonoBehaviour
                     InvokeRepeating("SetAlignmentInvRpt", 0, 0.001f); // Update 등에 함수로 호출하는 것은 비효율적이므로 InvokeRepeating함수 사용
                     fadeInOut.FadeOutAfterSetActive(dateOfBirth_alertMessage, 4f, 0.05f); // fadeOut 적용
                 }
-                else if (inputDate_Month.Equals(DateTime.Today.Month)) // 입력한 생년월일의 월이 올해 월과 같은 경우
+                else // 입력한 생년월일의 월이 올해 월과 같거나 이전인 경우
                 {
-                    if (inputDate_Day >= DateTime.Today.Day) // 입력한 생년월일의 일이 올해 일과 같거나 '미래 일'인 경우
+                    if (inputDate_Month.Equals(DateTime.Today.Month) && inputDate_Day >= DateTime.Today.Day) // 입력한 생년월일의 일이 올해 일과 같거나 '미래 일'인 경우
                     {
                         dateOfBirth_alertMessage.GetComponent<Text>().text = alertMessage; // '생년월일' : alert message
 

@@ -87,6 +87,7 @@ public class TermsOfUseManager : MonoBehaviour
     {
         soundCtrl.ClickPlay();
         agreementToggle[0].GetComponent<Toggle>().onValueChanged.SetPersistentListenerState(0, UnityEventCallState.Off);
+        if (!Load.LoadBool("isGearVR")) agreementToggle[0].GetComponent<Toggle>().isOn = !agreementToggle[0].GetComponent<Toggle>().isOn;
         OnCheckAgreeToggle_0();
     }
 
@@ -94,6 +95,7 @@ public class TermsOfUseManager : MonoBehaviour
     {
         soundCtrl.ClickPlay();
         agreementToggle[1].GetComponent<Toggle>().onValueChanged.SetPersistentListenerState(0, UnityEventCallState.Off);
+        if (!Load.LoadBool("isGearVR")) agreementToggle[1].GetComponent<Toggle>().isOn = !agreementToggle[1].GetComponent<Toggle>().isOn;
         OnCheckAgreeToggle_1();
     }
 
