@@ -81,6 +81,13 @@ namespace UnityEngine.EventSystems
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+	/// <summary>The inspector's EventTrigger: the drag of its object (press, move, release) calls what the scene wires to it.</summary>
+	public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+	{
+		public Events.UnityEvent beginDrag = new Events.UnityEvent(), endDrag = new Events.UnityEvent();
+		public void OnPointerDown(PointerEventData eventData) { beginDrag.Invoke(); }
+		public void OnPointerUp(PointerEventData eventData) { endDrag.Invoke(); }
+	}
 }
 
 namespace UnityEngine.UI
@@ -168,5 +175,10 @@ namespace UnityEngine.UI
 			}
 		}
 	}
-	public class ScrollRect : UIBehaviour { public float decelerationRate = 0.135f; public RectTransform content; }
+	public class ScrollRect : UIBehaviour, EventSystems.IDragHandler
+	{
+		public float decelerationRate = 0.135f; public RectTransform content; public bool horizontal = true, vertical = true;
+		// a drag moves the content with the finger (no inertia)
+		public void OnDrag(EventSystems.PointerEventData e) { if (content != null) content.anchoredPosition += new Vector2(horizontal ? e.delta.x : 0, vertical ? e.delta.y : 0); }
+	}
 }

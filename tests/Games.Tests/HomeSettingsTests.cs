@@ -64,28 +64,30 @@ namespace Games.Tests
 			Assert.Equal("01099998888", Input(C + "MyInfoPanel/PhoneNumber_InputField"));
 		}
 
-		// ---------- VW-CHANGEPW ----------
+		// ---------- VW-CHANGEPW (in VR mode, by gaze) ----------
 		[Fact]
 		public void ChangePassword_OldOneChecked_NewOneNeededToLogIn_EvenAfterTheNextMyInfoSave()
 		{
 			ScenePlayer p = Home();
-			OpenSettings(p, "Button_myInfo");
-			Do(p, "click " + C + "MyInfoPanel/Button_changePassword", "wait 1");
+			ToVR(p);
 			string cp = C + "ChangePasswordPanel/";
+			Do(p, "gaze " + C + "MainPanel/SettingsButton", "wait 1", "gaze " + C + "SettingsPanel/Button_myInfo", "wait 1",
+				"gaze " + C + "MyInfoPanel/Button_changePassword", "wait 1");
 			Do(p, "type " + cp + "CurrentPassword_InputField wrong99", "type " + cp + "NewPassword_InputField new5678", "type " + cp + "ConfirmNewPassword_InputField new5678",
-				"click " + cp + "Button_confirm", "wait 0.5");
-			Assert.Equal("Current password is not correct.", Toast());
-			Do(p, "type " + cp + "CurrentPassword_InputField " + Password, "click " + cp + "Button_confirm", "wait 0.5");
-			Assert.Equal("Password has been changed.", Toast());
+				"gaze " + cp + "Button_confirm", "wait 0.5");
+			Assert.Equal("Current password is not correct.", VRToast());
+			Do(p, "type " + cp + "CurrentPassword_InputField " + Password, "gaze " + cp + "NewPassword_InputField", "gaze " + cp + "Button_confirm", "wait 0.5");
+			Assert.Equal("Password has been changed.", VRToast());
 			Assert.Contains("비밀번호 다름", Post("member_login.php", "email", Email, "password", Password));
 
 			// the next My Info save sends the saved password: it must be the new one
-			Do(p, "click " + cp + "Button_myInfo", "wait 1", "type " + C + "MyInfoPanel/PhoneNumber_InputField 01055556666", "click " + C + "MyInfoPanel/Button_confirm", "wait 0.5");
-			Assert.Equal("Your information has been modified.", Toast());
+			Do(p, "gaze " + C + "KeyBoardPanel_public/Button_close", "wait 1", "gaze " + cp + "Button_myInfo", "wait 1",
+				"type " + C + "MyInfoPanel/PhoneNumber_InputField 01055556666", "gaze " + C + "MyInfoPanel/Button_confirm", "wait 0.5");
+			Assert.Equal("Your information has been modified.", VRToast());
 			Assert.Contains("성공", Post("member_login.php", "email", Email, "password", "new5678"));
 		}
 
-		// ---------- VW-DELACCOUNT ----------
+		// ---------- VW-DELACCOUNT (the dialog answered by gaze) ----------
 		[Fact]
 		public void DeleteAccount_ReasonPasswordDialog_KeysAndFoldersGo_StartSceneLoads_LoginFails()
 		{
@@ -96,16 +98,18 @@ namespace Games.Tests
 			File.WriteAllText(Path.Combine(folder, "DataFile", "VRWORLD_data.txt"), "x");
 			Save.SaveStringArray("folders" + id, new[] { "content_1" });
 
-			OpenSettings(p, "Button_myInfo");
-			string d = C + "DeleteAccountPanel/";
-			Do(p, "click " + C + "MyInfoPanel/Button_deleteAccount", "wait 1", "type " + d + "DeleteReason_InputField not using it",
-				"type " + d + "ConfirmPassword_InputField " + Password, "click " + d + "Button_confirm");
-			Assert.Equal("Are you sure\nyou want to unregister?", Text(C + "AlertWindowPanel/AlertWindow/AlertMessage"));
-			Do(p, "click " + C + "AlertWindowPanel/AlertWindow/Button_cancel", "wait 1");
+			ToVR(p);
+			string d = C + "DeleteAccountPanel/", w = C + "AlertWindowPanel/AlertWindow/";
+			Do(p, "gaze " + C + "MainPanel/SettingsButton", "wait 1", "gaze " + C + "SettingsPanel/Button_myInfo", "wait 1",
+				"gaze " + C + "MyInfoPanel/Button_deleteAccount", "wait 1", "type " + d + "DeleteReason_InputField not using it",
+				"type " + d + "ConfirmPassword_InputField " + Password, "gaze " + d + "Button_confirm", "wait 0.1");
+			Assert.Equal("Are you sure\nyou want to unregister?", Text(w + "AlertMessage"));
+			Do(p, "gaze " + w + "Button_cancel", "wait 1");
+			Assert.False(Active(C + "AlertWindowPanel"));
 			Assert.Contains("정상", Post("member_data.php", "member_id", id));
 
-			Do(p, "click " + d + "Button_confirm", "click " + C + "AlertWindowPanel/AlertWindow/Button_confirm", "wait 0.5");
-			Assert.Equal("Unregistration was successful.\nYou will move to Start place.", Toast());
+			Do(p, "gaze " + d + "Button_confirm", "wait 0.1", "gaze " + w + "Button_confirm", "wait 0.5");
+			Assert.Equal("Unregistration was successful.\nYou will move to Start place.", VRToast());
 			Assert.Equal("", Load.LoadString("member_id"));
 			Assert.Equal("", Load.LoadString("password"));
 			Assert.False(Directory.Exists(folder));
@@ -113,7 +117,6 @@ namespace Games.Tests
 			Assert.Equal("Start-Scene", Engine.sceneName);
 			Assert.Contains("없는 계정", Post("member_login.php", "email", Email, "password", Password));
 		}
-	
 
 		// ---------- VW-CARD ----------
 		[Fact]
@@ -199,7 +202,11 @@ namespace Games.Tests
 			OpenSettings(p, "Button_appSettings");
 			Do(p, "click " + C + "AppSettingsPanel/LogOut_Button");
 			Assert.Contains("Every local data will be removed", Text(C + "AlertWindowPanel/AlertWindow/AlertMessage"));
-			Do(p, "click " + C + "AlertWindowPanel/AlertWindow/Button_confirm", "wait 1");
+			Do(p, "click " + C + "AlertWindowPanel/AlertWindow/Button_cancel", "wait 1");
+			Assert.NotEqual("", Load.LoadString("member_id"));
+			ToVR(p);
+			Do(p, "gaze " + C + "MainPanel/SettingsButton", "wait 1", "gaze " + C + "SettingsPanel/Button_appSettings", "wait 1",
+				"gaze " + C + "AppSettingsPanel/LogOut_Button", "wait 0.1", "gaze " + C + "AlertWindowPanel/AlertWindow/Button_confirm", "wait 1");
 			Assert.Equal("Start-Scene", Engine.sceneName);
 			Assert.Equal("", Load.LoadString("member_id"));
 			Assert.Equal("", Load.LoadString("email"));
@@ -357,7 +364,7 @@ namespace Games.Tests
 			Assert.False(Active(cursor));
 			Assert.Equal("Turn cursor off.", VRToast());
 			Assert.Equal("Cursor on", Text(C + "UpperSideBar/UpperCursorOnOffButton/UpperCursorOnOffText"));
-			Do(p, "wait 4", "click " + C + "UpperSideBar/UpperCursorOnOffButton");
+			Do(p, "wait 4", "gaze " + C + "UpperSideBar/UpperCursorOnOffButton", "wait 0.1");
 			Assert.True(Active(cursor));
 			Assert.Equal("Turn cursor on.", VRToast());
 			Assert.Equal("Cursor off", Text(C + "UpperSideBar/UpperCursorOnOffButton/UpperCursorOnOffText"));

@@ -262,6 +262,16 @@ namespace Games.Tests
 			player.Do("wait 1");
 			Assert.True(Active("Home_Canvas/ScreenShotPanel"));
 
+			const string carousel = "Home_Canvas/ScreenShotPanel/ScrollView";
+			player.Do("drag " + carousel + " -300 0");   // a third of the way to the next image: it snaps there
+			player.Do("up");
+			player.Do("wait 1");
+			Assert.InRange(SceneTable.Lookup(carousel + "/ScrollPanel").transform.localPosition.x, -1002f, -998f);   // snapped within 2
+			player.Do("drag " + carousel + " 300 0");   // and back
+			player.Do("up");
+			player.Do("wait 1");
+			Assert.InRange(SceneTable.Lookup(carousel + "/ScrollPanel").transform.localPosition.x, -2f, 2f);
+
 			player.Do("click Home_Canvas/ScreenShotPanel/Button_close");
 			player.Do("wait 1");
 			Assert.False(Active("Home_Canvas/ScreenShotPanel"));
