@@ -190,7 +190,6 @@ namespace UnityEngine
 				{
 					if ((f.GetValue(mb) as Object) == null) f.SetValue(mb, SceneValue(mb, ft, f.Name));
 				}
-				else if (ft == typeof(string)) { if (f.GetValue(mb) == null) f.SetValue(mb, ""); }   // Unity serializes a string as ""
 				else if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
 					Array a = (Array)f.GetValue(mb);

@@ -42,7 +42,7 @@ namespace Games.Tests
 
 		// ---------- VW-MYINFO ----------
 		[Fact]
-		public void MyInfo_ShowsMemberData_PhoneEditIsSavedAndShownAgain()
+		public void MyInfo_ShowsMemberData_PhoneAndJobEditsAreSavedAndShownAgain()
 		{
 			ScenePlayer p = Home();
 			OpenSettings(p, "Button_myInfo");
@@ -56,12 +56,20 @@ namespace Games.Tests
 			Assert.Equal("01099998888", Load.LoadString("phone"));
 			Assert.Contains("$01099998888$", Post("member_data.php", "member_id", Load.LoadString("member_id")));
 
+			// the job from the server's list
+			Do(p, "click " + C + "MyInfoPanel/Job_Button", "wait 1", "click " + C + "JobPanel/JobScroll/JobList/JobItemBundle(Clone)/JobItem2", "wait 1");
+			Assert.False(Active(C + "JobPanel"));
+			Assert.Equal("Business, Office, Finance", Text(C + "MyInfoPanel/Job_Button/Job_ButtonText"));
+			Do(p, "click " + C + "MyInfoPanel/Button_confirm", "wait 0.5");
+			Assert.Contains("$경영·사무·금융·보험$", Post("member_data.php", "member_id", Load.LoadString("member_id")));
+
 			// reopened in VR mode by gaze: member_data shows the change
 			Do(p, "click " + C + "MyInfoPanel/Button_close", "wait 1", "type " + C + "MyInfoPanel/PhoneNumber_InputField x");
 			ToVR(p);
 			Do(p, "gaze " + C + "MainPanel/SettingsButton", "wait 1", "gaze " + C + "SettingsPanel/Button_myInfo", "wait 1");
 			Assert.True(Active(C + "MyInfoPanel"));
 			Assert.Equal("01099998888", Input(C + "MyInfoPanel/PhoneNumber_InputField"));
+			Assert.Equal("Business, Office, Finance", Text(C + "MyInfoPanel/Job_Button/Job_ButtonText"));
 		}
 
 		// ---------- VW-CHANGEPW (in VR mode, by gaze) ----------
@@ -204,6 +212,7 @@ namespace Games.Tests
 			Assert.Contains("Every local data will be removed", Text(C + "AlertWindowPanel/AlertWindow/AlertMessage"));
 			Do(p, "click " + C + "AlertWindowPanel/AlertWindow/Button_cancel", "wait 1");
 			Assert.NotEqual("", Load.LoadString("member_id"));
+			Do(p, "click " + C + "AppSettingsPanel/Button_close", "wait 1");
 			ToVR(p);
 			Do(p, "gaze " + C + "MainPanel/SettingsButton", "wait 1", "gaze " + C + "SettingsPanel/Button_appSettings", "wait 1",
 				"gaze " + C + "AppSettingsPanel/LogOut_Button", "wait 0.1", "gaze " + C + "AlertWindowPanel/AlertWindow/Button_confirm", "wait 1");
@@ -445,6 +454,21 @@ namespace Games.Tests
 		}
 	
 
+		[Fact]
+		public void Keyboard_SearchKeyboardOpensFromTheSearchField_ClosesBackToTheSearch()
+		{
+			ScenePlayer p = Home();
+			ToVR(p);
+			string s = C + "SearchPanel/", k = C + "KeyBoardPanel";
+			Do(p, "gaze " + C + "MainPanel/SearchButton", "wait 1", "gaze " + s + "SearchOptionButtonPanel/NormalSearchButton", "wait 1",
+				"gaze " + s + "SolidCircle", "wait 1");
+			Assert.True(Active(k));
+			Assert.Equal("KeyBoardPanel", Harness.Get<CurrentPanelDistinguisher>("CurrentPanelDistinguisher").currentPanelName);
+			Do(p, "gaze " + k + "/Button_close", "wait 1");
+			Assert.False(Active(k));
+			Assert.Equal("SearchPanel", Harness.Get<CurrentPanelDistinguisher>("CurrentPanelDistinguisher").currentPanelName);
+		}
+
 		// ---------- rules the jobs rest on ----------
 		// Leaving VR mode when "stay in VR mode" is off closes an open keyboard (ModeChange -> KeyboardManager).
 		[Fact]
@@ -463,6 +487,23 @@ namespace Games.Tests
 			Assert.Equal(RenderMode.ScreenSpaceOverlay, Harness.Get<Canvas>("Home_Canvas").renderMode);
 			Assert.False(Active(C + "KeyBoardPanel_public"));
 			Assert.Equal("AddQuestionPanel", Harness.Get<CurrentPanelDistinguisher>("CurrentPanelDistinguisher").currentPanelName);
+		}
+
+		// My Info keeps the job in the form the server knows (the category), which the password change sends back.
+		[Fact]
+		public void JobEditedInMyInfo_SurvivesTheNextPasswordChange()
+		{
+			ScenePlayer p = Home();
+			OpenSettings(p, "Button_myInfo");
+			string cp = C + "ChangePasswordPanel/";
+			Do(p, "click " + C + "MyInfoPanel/Job_Button", "wait 1", "click " + C + "JobPanel/JobScroll/JobList/JobItemBundle(Clone)/JobItem2", "wait 1",
+				"click " + C + "MyInfoPanel/Button_confirm", "wait 0.5", "click " + C + "MyInfoPanel/Button_changePassword", "wait 1",
+				"type " + cp + "CurrentPassword_InputField " + Password, "type " + cp + "NewPassword_InputField new5678",
+				"type " + cp + "ConfirmNewPassword_InputField new5678", "click " + cp + "Button_confirm", "wait 0.5");
+			Assert.Equal("Password has been changed.", Toast());
+			Do(p, "click " + cp + "Button_myInfo", "wait 1");
+			Assert.Equal("Business, Office, Finance", Text(C + "MyInfoPanel/Job_Button/Job_ButtonText"));
+			Assert.Contains("$경영·사무·금융·보험$", Post("member_data.php", "member_id", Load.LoadString("member_id")));
 		}
 
 		// A wrong password stops the account deletion before member_delete.

@@ -89,6 +89,11 @@ namespace Games.Tests
 
 			Assert.Equal(new[] { "Roller Coaster" }, Titles(Grid));
 			Assert.False(Active(Grid + "Curation1"));
+
+			player.Do("click Home_Canvas/MainPanel/ShopButton");   // back to the store
+			player.Do("wait 2");
+			Assert.Equal("CATEGORY", Text(Grid + "Curation1/CurationItem/CurationTitle"));
+			Assert.Equal(9, Titles(Grid).Count);
 		}
 
 		[Fact]
@@ -441,6 +446,41 @@ namespace Games.Tests
 			player.Do("wait 1");
 			Assert.False(Active("Home_Canvas/ContentsDetailPanel"));
 			Assert.True(Active("Home_Canvas/MainPanel"));
+
+			player.Do("gaze " + Grid + "Content2/ContentsItem/BackGround/ProviderProfileBundle/ProviderProfile");
+			player.Do("wait 3");
+			Assert.Equal("Space Lab", Text("Home_Canvas/ContentsProviderPanel/ProviderName"));
+			player.Do("gaze Home_Canvas/ContentsProviderPanel/Button_close");
+			player.Do("wait 1");
+			Assert.False(Active("Home_Canvas/ContentsProviderPanel"));
+
+			player.Do("gaze " + Grid + "Curation1/CurationItem");
+			player.Do("wait 1");
+			player.Do("gaze Home_Canvas/CurationPanel/CurationScrollPanel/ItemBundle(Clone)/CurationListItem4");   // Education
+			player.Do("wait 2");
+			Assert.Equal(new[] { "Space Station" }, Titles(Grid));
+
+			player.Do("gaze Home_Canvas/MainPanel/SearchButton");
+			player.Do("gaze Home_Canvas/SearchPanel/SearchOptionButtonPanel/NormalSearchButton");
+			player.Do("type Home_Canvas/SearchPanel/SolidCircle night");
+			player.Do("gaze Home_Canvas/SearchPanel/SearchButton");
+			player.Do("wait 1");
+			Assert.Equal("2 matches", Text("Home_Canvas/SearchPanel/SearchResultNum"));
+			player.Do("gaze Home_Canvas/SearchPanel/Button_close");
+			player.Do("wait 1");
+			Assert.False(Active("Home_Canvas/SearchPanel"));
+
+			ReviewBy("kim@test.example", "3", "4", "좋아요");
+			player.Do("gaze " + Grid + "Content1/ContentsItem/Thumbnail");   // Space Station, the one Education content
+			player.Do("wait 1");
+			player.Do("gaze " + Detail + "Button_reviewnAnswer");
+			player.Do("wait 1");
+			player.Do("gaze " + Reviews + "Review1/Review");
+			player.Do("wait 1");
+			Assert.Equal("좋아요", Text("Home_Canvas/ReviewNAnswerDetailPanel/Reviewer/ReviewText"));
+			player.Do("gaze Home_Canvas/ReviewNAnswerDetailPanel/Button_close");
+			player.Do("wait 1");
+			Assert.False(Active("Home_Canvas/ReviewNAnswerDetailPanel"));
 		}
 	}
 }

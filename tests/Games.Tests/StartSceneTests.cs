@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using RenderHeads.Media.AVProVideo;
 using UnityEngine;
 using UnityEngine.UI;

@@ -187,6 +187,24 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void ViewPayment_OncePaid_RunsTheContentsPaidActions()
+		{
+			var p = LoginToHome();
+			Save.SaveStringArray("card1", Card);
+			ServerStandIn.PaymentsAccepted = true;   // this test's own billing answer: paid
+			PlayFromStart(p: p);
+			p.Do("gaze CPU/OBJBundle/Door");
+			p.Do("wait 1");
+			p.Do("click CPU/OBJBundle/Lamp");
+			p.Do("wait 1");
+			p.Do("click AlertCanvas/PaymentAlertCanvas/Button_ok");
+			p.Do("wait 1");
+			ServerStandIn.PaymentsAccepted = false;
+			Assert.True(Active("CPU/OBJBundle/Gift"));
+			Assert.False(Active("AlertCanvas/PaymentAlertCanvas"));
+		}
+
+		[Fact]
 		public void Buy_BillingRefuses_NothingIsBought_AndTheAppSaysSo()
 		{
 			var p = LoginToHome();

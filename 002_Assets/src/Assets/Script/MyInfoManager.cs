@@ -890,7 +890,7 @@ public class MyInfoManager : MonoBehaviour {
 			{
 				Save.SaveString("email", email_InputField.GetComponent<InputField>().text);
 				Save.SaveString("phone", phoneNumber_InputField.GetComponent<InputField>().text);
-				Save.SaveString("job", job_Button.transform.FindChild("Job_ButtonText").GetComponent<Text>().text);
+				Save.SaveString("job", job_Button.GetComponent<JobButtonManager>().SendJob());
 
 				string _m = string.Empty;
 				if(Application.systemLanguage.Equals(SystemLanguage.Korean))
