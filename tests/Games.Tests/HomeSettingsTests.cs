@@ -84,12 +84,12 @@ namespace Games.Tests
 			Do(p, "type " + cp + "CurrentPassword_InputField wrong99", "type " + cp + "NewPassword_InputField new5678", "type " + cp + "ConfirmNewPassword_InputField new5678",
 				"gaze " + cp + "Button_confirm", "wait 0.5");
 			Assert.Equal("Current password is not correct.", VRToast());
-			Do(p, "type " + cp + "CurrentPassword_InputField " + Password, "gaze " + cp + "NewPassword_InputField", "gaze " + cp + "Button_confirm", "wait 0.5");
+			Do(p, "type " + cp + "CurrentPassword_InputField " + Password, "gaze " + cp + "Button_confirm", "wait 0.5");
 			Assert.Equal("Password has been changed.", VRToast());
 			Assert.Contains("비밀번호 다름", Post("member_login.php", "email", Email, "password", Password));
 
 			// the next My Info save sends the saved password: it must be the new one
-			Do(p, "gaze " + C + "KeyBoardPanel_public/Button_close", "wait 1", "gaze " + cp + "Button_myInfo", "wait 1",
+			Do(p, "gaze " + cp + "Button_myInfo", "wait 1",
 				"type " + C + "MyInfoPanel/PhoneNumber_InputField 01055556666", "gaze " + C + "MyInfoPanel/Button_confirm", "wait 0.5");
 			Assert.Equal("Your information has been modified.", VRToast());
 			Assert.Contains("성공", Post("member_login.php", "email", Email, "password", "new5678"));
@@ -221,7 +221,6 @@ namespace Games.Tests
 			Assert.Equal("", Load.LoadString("email"));
 			Assert.Equal("", Load.LoadString("password"));
 		}
-	
 
 		// ---------- VW-APPINFO, VW-APPTERMS ----------
 		[Fact]
@@ -452,7 +451,6 @@ namespace Games.Tests
 			Do(p, "gaze " + n + "Button_close", "wait 1");
 			Assert.Equal("MyInfoPanel", Harness.Get<CurrentPanelDistinguisher>("CurrentPanelDistinguisher").currentPanelName);
 		}
-	
 
 		[Fact]
 		public void Keyboard_SearchKeyboardOpensFromTheSearchField_ClosesBackToTheSearch()
