@@ -225,7 +225,19 @@ namespace Games.Tests
 			OpenContent(p, "Roller Coaster");
 			p.Do("click " + Detail + "PlayButton");
 			p.Do("wait 1");
-			Assert.Contains("Register your card info\nat 'Home Screen>My Info.'", p.Show());
+			string k = "Home_Canvas/CardInfoPanel_contentsDetail/";   // the detail page's own card panel (VW-CARD)
+			Assert.True(Active(k.TrimEnd('/')));
+			p.Do("type " + k + "CardNumber_InputField 4242424242424242");
+			p.Do("type " + k + "ExpiryDateMM_InputField 12");
+			p.Do("type " + k + "ExpiryDateYY_InputField 30");
+			p.Do("type " + k + "CVC_InputField 123");
+			p.Do("click " + k + "Button_confirm");
+			p.Do("wait 1");
+			Assert.Contains("Wrong card information.", p.Show());
+			Assert.Empty(Load.LoadStringArray("card1"));
+			p.Do("click " + k + "Button_back");
+			p.Do("wait 1");
+			Assert.False(Active(k.TrimEnd('/')));
 
 			ServerStandIn.PaymentsAccepted = true;   // this test's own purchase, recorded as the server records one
 			Assert.True(ServerStandIn.Buy("1", "2"));

@@ -305,6 +305,7 @@ public class ContentsDetailManager : MonoBehaviour {
 
 	#region 플레이, 삭제, 용량: 콘텐츠 패키지(movieurl의 zip)를 persistentDataPath/<contents_id>에 풀어 두고 뷰어로 넘긴다
 	public GameObject deleteContentsButton;
+	public GameObject cardInfoPanel_contentsDetail;
 	public Text contentsVolumeText;
 	bool isPlayingContents;
 
@@ -356,7 +357,13 @@ public class ContentsDetailManager : MonoBehaviour {
 				string[] card = Load.LoadStringArray("card" + member_id);
 				if(card.Length == 0)
 				{
-					StopPlayContents("'홈>내정보'에서\n카드정보를 입력해주세요.", "Register your card info\nat 'Home Screen>My Info.'");
+					//카드 등록 패널(CardInfoManager_contentsDetail, 뒤로가기는 상세 패널로 돌아온다)을 연다
+					isPlayingContents = false;
+					loadingImgCtrl.CancelRotating();
+					DisableBoxCollider2D(contentsDetailPanel);
+					fadeInOut.FadeIn(cardInfoPanel_contentsDetail, 0.001f);
+					currentPanelDistinguisher.CurrentPanelIs(cardInfoPanel_contentsDetail);
+					StartCoroutine(EnableBoxCollider2D(cardInfoPanel_contentsDetail));
 					yield break;
 				}
 				WWWForm payForm = new WWWForm();
