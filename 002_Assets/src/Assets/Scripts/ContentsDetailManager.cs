@@ -45,30 +45,7 @@ public class ContentsDetailManager : MonoBehaviour {
 
 	//콘텐츠 정보 (ContentsDetails.OnClickContents가 채움)
 	public string contents_id;
-	public ContentsListPHP contentsListPHP;
-	[System.Serializable]public struct ContentsListPHP
-	{
-		public string id;
-		public string status;
-		public string category;
-		public string thumb;
-		public string title;
-		public string world_id;
-		public string hit;
-		public string down;
-		public string detail;
-		public string cost;
-		public string movieurl;
-		public string movie3d;
-		public string screenshot;
-		public string createTime;
-		public string icon;
-		public string admin;
-		public string background;
-		public string worldName;
-		public string contents_version;
-		public string contents_password;
-	}
+	public ContentsDetails.ContentsListPHP contentsListPHP;
 
 	JsonData json_contentsProvider;
 	public WWWHelper helper;
