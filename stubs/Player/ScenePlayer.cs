@@ -115,7 +115,6 @@ namespace UnityPlayer
 			held = new PointerEventData { position = start, pressPosition = start, pointerPress = go };
 			heldObject = go;
 			Input.SetTouch(start, TouchPhase.Began);
-			Input.mouseHeld = true;
 			Pointer<IPointerDownHandler>(go, h => h.OnPointerDown(held));
 			Engine.Step();
 			const int steps = 5;
@@ -134,7 +133,6 @@ namespace UnityPlayer
 		{
 			if (held == null) return;
 			Input.SetTouch(held.position, TouchPhase.Ended);
-			Input.mouseHeld = false;
 			PointerEventData e = held;
 			held = null;
 			Pointer<IPointerUpHandler>(heldObject, h => h.OnPointerUp(e));

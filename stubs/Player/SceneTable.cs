@@ -91,7 +91,7 @@ namespace UnityPlayer
 			foreach (string part in path.Split('/'))
 			{
 				Transform next = parent == null ? Engine.Roots.FirstOrDefault(r => r.name == part)?.transform
-					: parent.Cast<Transform>().FirstOrDefault(c => c.name == part);
+					: Children(parent).FirstOrDefault(c => c.name == part);
 				if (next == null) { go = Engine.NewBlank(part, parent); next = go.transform; }
 				go = next.gameObject;
 				parent = next;
@@ -99,13 +99,15 @@ namespace UnityPlayer
 			return go;
 		}
 
+		static IEnumerable<Transform> Children(Transform t) { return Enumerable.Range(0, t.childCount).Select(t.GetChild); }
+
 		/// <summary>An object of the scene by path, active or not, without making a blank one.</summary>
 		public static GameObject Lookup(string path)
 		{
 			Transform t = null;
 			foreach (string part in path.Split('/'))
 			{
-				IEnumerable<Transform> pool = t == null ? Engine.Roots.Select(r => r.transform) : t.Cast<Transform>();
+				IEnumerable<Transform> pool = t == null ? Engine.Roots.Select(r => r.transform) : Children(t);
 				t = pool.FirstOrDefault(c => c.name == part);
 				if (t == null) return null;
 			}

@@ -69,7 +69,7 @@ namespace UnityEngine
 
 		internal static object Call(MonoBehaviour mb, string name, object[] args)
 		{
-			MethodInfo m = Method(mb.GetType(), name, args == null ? -1 : -1);
+			MethodInfo m = Method(mb.GetType(), name);
 			if (m == null) return null;
 			object[] pass = Arguments(m, args);
 			if (pass == null) return null;

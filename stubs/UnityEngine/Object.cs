@@ -90,7 +90,6 @@ namespace UnityEngine
 			return blank ? Engine.AddBlankComponent(this, type) : null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { T[] all = GetComponentsInChildren<T>(); return all.Length > 0 ? all[0] : GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -104,11 +103,6 @@ namespace UnityEngine
 			list.AddRange(go.GetComponents<T>());
 			foreach (Transform child in go.trans.children.ToArray()) Collect(child.gameObject, list, includeInactive);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = trans; t != null; t = t.parent) { T c = t.gameObject.GetComponents<T>().FirstOrDefault(); if (c != null) return c; }
-			return default(T);
-		}
 
 		public void SendMessage(string method) { Engine.SendMessage(this, method, null, false); }
 		public void SendMessage(string method, object value) { Engine.SendMessage(this, method, new object[] { value }, false); }
@@ -119,7 +113,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Engine.Find(name); }
 		public static GameObject FindWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
@@ -134,16 +127,9 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public void SendMessage(string method) { owner.SendMessage(method); }
 		public void SendMessage(string method, object value) { owner.SendMessage(method, value); }
-		public void SendMessage(string method, SendMessageOptions options) { owner.SendMessage(method, options); }
-		public void BroadcastMessage(string method) { owner.BroadcastMessage(method); }
-		public void BroadcastMessage(string method, object value) { owner.BroadcastMessage(method, value); }
 	}
 
 	public class Behaviour : Component
@@ -188,17 +174,15 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, (IEnumerator)r, method);
 		}
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
 		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
 		public void InvokeRepeating(string method, float time, float repeatRate) { Engine.AddInvoke(this, method, time, repeatRate); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == method); }
 		public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.owner == this && i.method == method); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -210,7 +194,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)

@@ -61,7 +61,6 @@ namespace UnityEngine
 	{
 		public static Action<string> Output = Console.WriteLine;
 		public static void Log(object message) { Output(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Log(message); }
 		public static void LogException(Exception e) { Output("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 	}
@@ -84,7 +83,6 @@ namespace UnityEngine
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Prefs)); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
@@ -98,7 +96,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -108,16 +105,13 @@ namespace UnityEngine
 	{
 		static readonly List<Touch> touches = new List<Touch>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition;
-		public static bool mouseHeld;
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.LandscapeLeft;
 
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
+		public static float GetAxis(string name) { return 0; }
 
 		public static void SetTouch(Vector2 position, TouchPhase phase)
 		{
@@ -127,7 +121,6 @@ namespace UnityEngine
 			mousePosition = position;
 		}
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void EndFrame()
 		{
 			keysDown.Clear();
@@ -138,14 +131,13 @@ namespace UnityEngine
 				else { t.phase = TouchPhase.Stationary; t.deltaPosition = Vector2.zero; touches[i] = t; }
 			}
 		}
-		internal static void Clear() { touches.Clear(); keysDown.Clear(); axes.Clear(); mouseHeld = false; }
+		internal static void Clear() { touches.Clear(); keysDown.Clear(); }
 	}
 
 	public static class Screen
 	{
 		public static int width = 1920, height = 1080;
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-		public static int sleepTimeout;
 	}
 
 	public static class SystemInfo
@@ -254,7 +246,6 @@ namespace UnityEngine
 		Material mat;
 		public bool enabled { get { return on; } set { on = value; } }
 		public Material material { get { return mat ?? (mat = new Material((Shader)null)); } set { mat = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
@@ -283,7 +274,7 @@ namespace UnityEngine
 		public bool interactable = true, blocksRaycasts = true;
 	}
 	public class AudioListener : Behaviour { }
-	public class AudioClip : Object { public float length; }
+	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -294,7 +285,7 @@ namespace UnityEngine
 		public void Stop() { isPlaying = false; }
 	}
 
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
+	public class Shader : Object { }
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -346,13 +337,11 @@ namespace UnityEngine
 	public static class RenderSettings { public static Material skybox; }
 
 	[AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } public SpaceAttribute() { } }
+	[AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute(float height) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string tip) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public Type type; public RequireComponent(Type type) { this.type = type; } }
-	[AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
 }
 
 namespace UnityEngine.Rendering
@@ -367,6 +356,5 @@ namespace UnityEngine.SceneManagement
 	{
 		public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName }; }
 		public static void LoadScene(string name) { Engine.RequestLoad(name); }
-		public static AsyncOperation LoadSceneAsync(string name) { return Application.LoadLevelAsync(name); }
 	}
 }

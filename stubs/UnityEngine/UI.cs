@@ -17,7 +17,6 @@ namespace UnityEngine.Events
 		internal readonly List<KeyValuePair<Delegate, UnityEventCallState>> persistent = new List<KeyValuePair<Delegate, UnityEventCallState>>();
 		internal readonly List<Delegate> runtime = new List<Delegate>();
 		public void RemoveAllListeners() { runtime.Clear(); }
-		public int GetPersistentEventCount() { return persistent.Count; }
 		public void SetPersistentListenerState(int index, UnityEventCallState state) { persistent[index] = new KeyValuePair<Delegate, UnityEventCallState>(persistent[index].Key, state); }
 		public void AddPersistentListener(Delegate call) { persistent.Add(new KeyValuePair<Delegate, UnityEventCallState>(call, UnityEventCallState.RuntimeOnly)); }
 		// a call on one object's method: Instantiate re-points it to the copy of that object (a prefab's own buttons)
@@ -52,7 +51,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { runtime.Add(call); }
-		public void RemoveListener(UnityAction call) { runtime.Remove(call); }
 		public void Invoke() { Fire(); }
 	}
 	public class UnityEvent<T0> : UnityEventBase

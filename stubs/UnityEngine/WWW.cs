@@ -77,7 +77,7 @@ namespace UnityEngine
 		public string data { get { return text; } }
 		public Texture2D texture { get { Texture2D t = new Texture2D(8, 8) { name = url }; t.LoadImage(bytes); return t; } }
 		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); tex.name = url; }
-		public AudioClip GetAudioClip(bool threeD, bool stream) { return new AudioClip { name = url, length = bytes.Length > 0 ? 1 : 0 }; }
+		public AudioClip GetAudioClip(bool threeD, bool stream) { return new AudioClip { name = url }; }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? "").Replace("%20", "+"); }
 		public void Dispose() { }
 	}

@@ -236,6 +236,8 @@ namespace Games.Tests
 			Run(p, "gaze SettingBundle/SettingBack", "wait 3");
 			OpenTitle(p, 1, 1);
 			Assert.Equal(0.75f, Video.volume);
+			Run(p, "gaze AdSkip", "wait 2", "gaze MenuBundle/VBack", "wait 2", "wait 3", "gaze CLBundle/CL_Home", "wait 3", "gaze HomeBundle/HomeButton7", "wait 3", "gaze SettingBundle/StereoView", "wait 2", "frames 2");
+			Assert.Equal(0.75f, Get<MediaPlayerCtrl>("IntroSphere").volume);   // the intro reads the saved volume too
 		}
 
 		[Fact]

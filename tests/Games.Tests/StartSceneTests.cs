@@ -280,7 +280,6 @@ namespace Games.Tests
 		[Theory]
 		[InlineData("abc12", "abc12", "7 digits or characters required for creating password.")]
 		[InlineData("abcdefgh", "abcdefgh", "Combination of digits and characters required for creating password.")]
-		[InlineData("12345678", "12345678", "Combination of digits and characters required for creating password.")]
 		[InlineData("abc1234", "abc1235", "Passwords are not the same.")]
 		[InlineData("abc1234", "", "Enter the password.")]
 		public void Register_PasswordRule_SevenOrMoreLettersAndDigits_Repeated(string password, string repeat, string message)

@@ -187,6 +187,19 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void ViewPayment_WithoutACard_AsksToRegisterOne()
+		{
+			var p = LoginToHome();
+			PlayFromStart(p: p);
+			p.Do("gaze CPU/OBJBundle/Door");
+			p.Do("wait 1");
+			p.Do("click CPU/OBJBundle/Lamp");
+			p.Do("wait 1");
+			Assert.Contains("Register your card info", Get<Text>("AlertCanvas/PaymentAlertCanvas/Alert_text").text);
+			Assert.False(Active("CPU/OBJBundle/Gift"));
+		}
+
+		[Fact]
 		public void ViewPayment_OncePaid_RunsTheContentsPaidActions()
 		{
 			var p = LoginToHome();
