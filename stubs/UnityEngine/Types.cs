@@ -35,7 +35,8 @@ namespace UnityEngine
 		public static readonly List<string> openedURLs = new List<string>();
 
 		public static string persistentDataPath { get { Directory.CreateDirectory(dataFolder); return dataFolder; } }
-		public static string streamingAssetsPath { get { return Path.Combine(persistentDataPath, "StreamingAssets"); } }
+		/// <summary>Setting: the app's shipped files (the player carries 002_Assets/StreamingAssets beside itself).</summary>
+		public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static SystemLanguage systemLanguage { get { return language; } }
 		public static NetworkReachability internetReachability { get { return reachability; } }
 		public static string loadedLevelName { get { return Engine.sceneName; } }

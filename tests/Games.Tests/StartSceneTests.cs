@@ -116,8 +116,6 @@ namespace Games.Tests
 		public void Credits_HelpPlaysTheVideo_SkipAfterCountdown_CloseByGaze()
 		{
 			var player = StartScene();
-			Directory.CreateDirectory(Application.streamingAssetsPath);   // the app's shipped videos
-			File.WriteAllBytes(Path.Combine(Application.streamingAssetsPath, "credit_en.mp4"), new byte[16]);
 			player.Do("click Start_Canvas/StartPanel/HelpButton");
 			player.Do("wait 2");
 			Assert.True(Shown("Start_Canvas/CreditPanel"));
