@@ -193,7 +193,6 @@ namespace UnityEngine
 				else if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 				{
 					Array a = (Array)f.GetValue(mb);
-					if (a == null) continue;
 					for (int i = 0; i < a.Length; i++)
 						if ((a.GetValue(i) as Object) == null) a.SetValue(SceneValue(mb, ft.GetElementType(), f.Name + i), i);
 				}

@@ -25,10 +25,9 @@ namespace Games.Tests
 			return player;
 		}
 
-		// terms ticked, then e-mail and password: the additional info panel
-		static ScenePlayer ToAdditionalInfo(string email = "new@test.example")
+		// from the start panel through the terms (both ticked) to the register panel
+		static void ToRegister(ScenePlayer player)
 		{
-			ScenePlayer player = StartScene();
 			player.Do("click Start_Canvas/StartPanel/StartButton");
 			player.Do("click " + Login + "Button_register");
 			player.Do("wait 1");
@@ -36,6 +35,13 @@ namespace Games.Tests
 			player.Do("click " + Terms + "Agreement_1/AgreementToggle_1");
 			player.Do("wait 1");
 			player.Do("click " + Terms + "Button_confirm");
+		}
+
+		// terms ticked, then e-mail and password: the additional info panel
+		static ScenePlayer ToAdditionalInfo(string email = "new@test.example")
+		{
+			ScenePlayer player = StartScene();
+			ToRegister(player);
 			player.Do("type " + Register + "Email_InputField " + email);
 			player.Do("type " + Register + "Password_InputField abc1234");
 			player.Do("type " + Register + "ConfirmPassword_InputField abc1234");
@@ -249,12 +255,7 @@ namespace Games.Tests
 			var player = StartApp("Intro-Scene");
 			Join("taken@test.example", "abc1234");
 			ToStartScene(player);
-			player.Do("click Start_Canvas/StartPanel/StartButton");
-			player.Do("click " + Login + "Button_register");
-			player.Do("click " + Terms + "Agreement_0/AgreementToggle_0");
-			player.Do("click " + Terms + "Agreement_1/AgreementToggle_1");
-			player.Do("wait 1");
-			player.Do("click " + Terms + "Button_confirm");
+			ToRegister(player);
 			player.Do("type " + Register + "Email_InputField not-an-address");
 			player.Do("click " + Register + "Button_confirm");
 			Assert.Equal("Invalid email address", TextOf(Register + "Email_alertMessage"));
@@ -283,12 +284,7 @@ namespace Games.Tests
 		public void Register_PasswordRule_SevenOrMoreLettersAndDigits_Repeated(string password, string repeat, string message)
 		{
 			var player = StartScene();
-			player.Do("click Start_Canvas/StartPanel/StartButton");
-			player.Do("click " + Login + "Button_register");
-			player.Do("click " + Terms + "Agreement_0/AgreementToggle_0");
-			player.Do("click " + Terms + "Agreement_1/AgreementToggle_1");
-			player.Do("wait 1");
-			player.Do("click " + Terms + "Button_confirm");
+			ToRegister(player);
 			player.Do("type " + Register + "Email_InputField new@test.example");
 			player.Do("type " + Register + "Password_InputField " + password);
 			if (repeat != "") player.Do("type " + Register + "ConfirmPassword_InputField " + repeat);
