@@ -28,6 +28,7 @@ namespace UnityPlayer
 			Application.dataFolder = dataFolder;
 			Debug.Output = s => output.WriteLine(s);
 			Engine.Reset();
+			OneSignal.tags.Clear();
 			Engine.SceneBuilder = table.Build;
 			Engine.Quit += s => quit = true;
 		}

@@ -45,8 +45,6 @@ namespace UnityPlayer
 			}
 		}
 
-		public bool Has(string scene) { return scenes.ContainsKey(scene); }
-
 		public bool Build(string scene)
 		{
 			SceneDef def;

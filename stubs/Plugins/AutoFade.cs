@@ -7,7 +7,6 @@ public class AutoFade : MonoBehaviour
 {
 	static AutoFade fading;
 	public string levelName;
-	public Color color;
 
 	public static void LoadLevel(string aLevelName, float aFadeOutTime, float aFadeInTime, Color aColor)
 	{
@@ -15,7 +14,6 @@ public class AutoFade : MonoBehaviour
 		fading = new GameObject("AutoFade").AddComponent<AutoFade>();
 		DontDestroyOnLoad(fading.gameObject);
 		fading.levelName = aLevelName;
-		fading.color = aColor;
 		fading.StartCoroutine(fading.Fade(aFadeOutTime, aFadeInTime));
 	}
 

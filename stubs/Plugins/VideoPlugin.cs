@@ -1,5 +1,5 @@
 // Stand-in for the Android media-list plug-in (com.onionlee.videoplugin: VideoPluginManager, VideoInfoDto). The
-// device's media store is a folder here: VideoPluginManager.folder (a setting; null: Application.persistentDataPath).
+// device's media store is a folder here: the data folder (Application.persistentDataPath).
 // LoadFromMedia lists its video files and, as the plug-in's Java callback, answers on a later frame.
 using System;
 using System.Collections.Generic;
@@ -14,8 +14,6 @@ public class VideoInfoDto
 
 public class VideoPluginManager : MonoBehaviour
 {
-	/// <summary>Setting: the folder whose videos (and its subfolders') the device holds.</summary>
-	public static string folder;
 	static readonly string[] videoTypes = { ".mp4", ".m4v", ".mkv", ".avi", ".mov", ".3gp", ".webm" };
 	static VideoPluginManager instance;
 	bool asked;
@@ -41,7 +39,7 @@ public class VideoPluginManager : MonoBehaviour
 	{
 		if (!asked) return;
 		asked = false;
-		string root = folder ?? Application.persistentDataPath;
+		string root = Application.persistentDataPath;
 		List<VideoInfoDto> videos = !Directory.Exists(root) ? new List<VideoInfoDto>() : Directory.GetFiles(root, "*", SearchOption.AllDirectories)
 			.Where(f => videoTypes.Contains(System.IO.Path.GetExtension(f).ToLowerInvariant())).OrderBy(f => f)
 			.Select(f => new VideoInfoDto { Path = f, Title = System.IO.Path.GetFileNameWithoutExtension(f) }).ToList();

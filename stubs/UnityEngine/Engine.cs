@@ -310,11 +310,9 @@ namespace UnityEngine
 			coroutines.Remove(c);
 		}
 
-		static bool Ready(Coroutine c, bool endOfFrame)
+		static bool Ready(Coroutine c)
 		{
 			object w = c.waitFor;
-			if (w is WaitForEndOfFrame) return endOfFrame;
-			if (endOfFrame) return false;
 			if (w is WaitForSeconds) return Time.time >= c.resumeAt;
 			if (w is Coroutine) return ((Coroutine)w).done;
 			if (w is WWW) return ((WWW)w).isDone;
@@ -322,12 +320,12 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.done || c.owner.destroyed) { coroutines.Remove(c); continue; }
-				if (Ready(c, endOfFrame)) Advance(c);
+				if (Ready(c)) Advance(c);
 			}
 		}
 
@@ -367,9 +365,8 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.isActiveAndEnabled) Message(mb, "Update");
 			RunInvokes();
-			RunCoroutines(false);
+			RunCoroutines();
 			foreach (MonoBehaviour mb in Live()) if (mb.started && mb.isActiveAndEnabled) Message(mb, "LateUpdate");
-			RunCoroutines(true);
 			FlushDestroy();
 			Input.EndFrame();
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; DoLoad(s); }

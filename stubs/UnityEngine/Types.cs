@@ -9,20 +9,20 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Icelandic = 19, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
+	public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
+	public enum KeyCode { Escape = 27 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public enum BatteryStatus { Unknown, Charging, Discharging, NotCharging, Full }
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum DeviceOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
+	public enum ScreenOrientation { LandscapeLeft = 3, LandscapeRight = 4 }
+	public enum BatteryStatus { Charging = 1 }
+	public enum FilterMode { Trilinear = 2 }
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, DXT1 = 10 }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None = 0, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-	public enum LightType { Spot, Directional, Point, Area }
+	public enum LightType { Spot, Directional, Point }
 	public enum LightRenderMode { Auto, ForcePixel, ForceVertex }
 	public enum LightShadows { None, Hard, Soft }
 
@@ -49,7 +49,6 @@ namespace UnityEngine
 	public class AsyncOperation { public bool isDone; public float progress; }
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
 
 	public static class Time
 	{
@@ -203,7 +202,6 @@ namespace UnityEngine
 				return mainCamera = go.GetComponent<Camera>();
 			}
 		}
-		public float fieldOfView = 60;
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
 	}
 
@@ -214,7 +212,7 @@ namespace UnityEngine
 		public bool isTrigger;
 	}
 	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
-	public class SphereCollider : Collider { public float radius = 0.5f; }
+	public class SphereCollider : Collider { }
 	public class CapsuleCollider : Collider { }
 	public class MeshCollider : Collider { public bool convex; public Mesh sharedMesh; }
 	public class WheelCollider : Collider
@@ -250,9 +248,9 @@ namespace UnityEngine
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
-	public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
+	public class SpriteRenderer : Renderer { public Sprite sprite; }
 	public class MeshFilter : Component { public Mesh mesh = new Mesh(); }
-	public class TextMesh : Component { public string text = ""; public Color color = Color.white; }
+	public class TextMesh : Component { public string text = ""; }
 	public class Animator : Behaviour
 	{
 		public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
@@ -272,7 +270,6 @@ namespace UnityEngine
 	{
 		float a = 1;
 		public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }   // Unity keeps it in 0..1
-		public bool interactable = true, blocksRaycasts = true;
 	}
 	public class AudioListener : Behaviour { }
 	public class AudioClip : Object { }
@@ -280,7 +277,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop, mute;
-		public float volume = 1;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -347,7 +343,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Rendering
 {
-	public enum LightShadowResolution { FromQualitySettings = -1, Low, Medium, High, VeryHigh }
+	public enum LightShadowResolution { VeryHigh = 3 }
 }
 
 namespace UnityEngine.SceneManagement

@@ -9,7 +9,7 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-	public enum UnityEventCallState { Off = 0, EditorAndRuntime = 1, RuntimeOnly = 2 }
+	public enum UnityEventCallState { Off = 0, RuntimeOnly = 2 }
 
 	public abstract class UnityEventBase
 	{
@@ -55,7 +55,6 @@ namespace UnityEngine.Events
 	}
 	public class UnityEvent<T0> : UnityEventBase
 	{
-		public void AddListener(UnityAction<T0> call) { runtime.Add(call); }
 		public void Invoke(T0 arg0) { Fire(arg0); }
 	}
 	public class UnityEvent<T0, T1, T2> : UnityEventBase
@@ -102,10 +101,8 @@ namespace UnityEngine.UI
 	public class MaskableGraphic : Graphic { }
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 		public Sprite sprite;
 		public float fillAmount = 1;
-		public Type type;
 	}
 	public class RawImage : MaskableGraphic { public Texture texture; }
 	public class Text : MaskableGraphic
@@ -126,10 +123,10 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public struct ColorBlock { public Color normalColor, highlightedColor, pressedColor, disabledColor; }
+	public struct ColorBlock { public Color pressedColor; }
 	public class Selectable : UIBehaviour
 	{
-		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white };
+		public ColorBlock colors = new ColorBlock { pressedColor = Color.white };
 		public bool interactable = true;
 	}
 	public class Button : Selectable

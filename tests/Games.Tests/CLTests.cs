@@ -397,8 +397,16 @@ namespace Games.Tests
 			Assert.Equal("East Sea", TextOf("GalleryName"));
 			Run(p, "wait 5");
 			Assert.Equal("South Sea", TextOf("GalleryName"));
-			Run(p, "gaze AllObject", "gaze MenuBundle/GPause", "wait 2", "wait 10");
-			Assert.Equal("South Sea", TextOf("GalleryName"));
+			// the pause button takes the place of play under the cursor: it takes the gaze once the cursor has left it
+			Run(p, "gaze MenuBundle/GPause", "gaze AllObject", "gaze MenuBundle/GPause", "wait 2");
+			string paused = TextOf("GalleryName");
+			for (int i = 0; i < 3; i++)
+			{
+				Run(p, "wait 3");
+				Assert.Equal(paused, TextOf("GalleryName"));
+			}
+			Run(p, "gaze MenuBundle/GPlay", "gaze AllObject", "gaze MenuBundle/GPlay", "wait 2", "wait 5");
+			Assert.NotEqual(paused, TextOf("GalleryName"));
 		}
 
 		[Fact]

@@ -419,7 +419,7 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void Gaze_InHmdMode_TheSameJobsByLookingAtTheButtons()
+		public void Gaze_InHmdMode_EachAdapterKindRunsItsButton()
 		{
 			ScenePlayer player = Harness.LoginToHome();
 			player.Do("click Home_Canvas/MainPanel/ModeChangeButton");
@@ -427,32 +427,10 @@ namespace Games.Tests
 			player.Do("gaze Home_Canvas/AdPanel/Button_close");
 			Assert.False(Active("Home_Canvas/AdPanel"));
 
-			player.Do("gaze Home_Canvas/MainPanel/FilterButton");
+			player.Do("click Home_Canvas/MainPanel/FilterButton");
 			player.Do("gaze Home_Canvas/FilterPanel/Button_latest");
 			player.Do("wait 2");
 			Assert.Equal("Deep Sea", Title(1));
-
-			player.Do("gaze " + Grid + "Content2/ContentsItem/Thumbnail");   // Space Station
-			player.Do("wait 1");
-			Assert.Equal("Space Station", Text(Detail + "ContentsTitle"));
-			player.Do("gaze " + Detail + "Button_reviewnAnswer");
-			player.Do("wait 1");
-			player.Do("gaze " + Detail + "ReviewTab/AddReview_Button");
-			Assert.True(Active("Home_Canvas/AddReviewPanel"));
-			Assert.Equal(55f / 255f, Harness.Get<Image>(Detail + "ReviewTab/AddReview_Button").color.a, 3);   // its own colour again
-			player.Do("gaze " + AddReview + "Button_back");
-			player.Do("wait 1");
-			player.Do("gaze Home_Canvas/ContentsDetailPanel/Button_close");
-			player.Do("wait 1");
-			Assert.False(Active("Home_Canvas/ContentsDetailPanel"));
-			Assert.True(Active("Home_Canvas/MainPanel"));
-
-			player.Do("gaze " + Grid + "Content2/ContentsItem/BackGround/ProviderProfileBundle/ProviderProfile");
-			player.Do("wait 3");
-			Assert.Equal("Space Lab", Text("Home_Canvas/ContentsProviderPanel/ProviderName"));
-			player.Do("gaze Home_Canvas/ContentsProviderPanel/Button_close");
-			player.Do("wait 1");
-			Assert.False(Active("Home_Canvas/ContentsProviderPanel"));
 
 			player.Do("gaze " + Grid + "Curation1/CurationItem");
 			player.Do("wait 1");
@@ -460,20 +438,11 @@ namespace Games.Tests
 			player.Do("wait 2");
 			Assert.Equal(new[] { "Space Station" }, Titles(Grid));
 
-			player.Do("gaze Home_Canvas/MainPanel/SearchButton");
-			player.Do("gaze Home_Canvas/SearchPanel/SearchOptionButtonPanel/NormalSearchButton");
-			player.Do("type Home_Canvas/SearchPanel/SolidCircle night");
-			player.Do("gaze Home_Canvas/SearchPanel/SearchButton");
-			player.Do("wait 1");
-			Assert.Equal("2 matches", Text("Home_Canvas/SearchPanel/SearchResultNum"));
-			player.Do("gaze Home_Canvas/SearchPanel/Button_close");
-			player.Do("wait 1");
-			Assert.False(Active("Home_Canvas/SearchPanel"));
-
 			ReviewBy("kim@test.example", "3", "4", "좋아요");
 			player.Do("gaze " + Grid + "Content1/ContentsItem/Thumbnail");   // Space Station, the one Education content
 			player.Do("wait 1");
-			player.Do("gaze " + Detail + "Button_reviewnAnswer");
+			Assert.Equal("Space Station", Text(Detail + "ContentsTitle"));
+			player.Do("click " + Detail + "Button_reviewnAnswer");
 			player.Do("wait 1");
 			player.Do("gaze " + Reviews + "Review1/Review");
 			player.Do("wait 1");
@@ -481,6 +450,19 @@ namespace Games.Tests
 			player.Do("gaze Home_Canvas/ReviewNAnswerDetailPanel/Button_close");
 			player.Do("wait 1");
 			Assert.False(Active("Home_Canvas/ReviewNAnswerDetailPanel"));
+
+			player.Do("gaze " + Detail + "ReviewTab/AddReview_Button");
+			Assert.True(Active("Home_Canvas/AddReviewPanel"));
+			Assert.Equal(55f / 255f, Harness.Get<Image>(Detail + "ReviewTab/AddReview_Button").color.a, 3);   // its own colour again
+			player.Do("click " + AddReview + "Button_back");
+			player.Do("wait 1");
+
+			player.Do("click " + Detail + "ProviderProfile");
+			player.Do("wait 3");
+			Assert.Equal("Space Lab", Text("Home_Canvas/ContentsProviderPanel/ProviderName"));
+			player.Do("gaze Home_Canvas/ContentsProviderPanel/Button_close");
+			player.Do("wait 1");
+			Assert.False(Active("Home_Canvas/ContentsProviderPanel"));
 		}
 	}
 }

@@ -15,6 +15,8 @@ namespace Games.Tests
 			player.Do("wait 0.5");
 			Assert.True(Get<WheelCollider>("Car/WheelRL").motorTorque > 250);
 			Assert.True(Get<WheelCollider>("Car/WheelFL").steerAngle > 5);
+			// a right-hand wheel's mesh is turned round: it steers with the left one, 180 degrees about
+			Assert.Equal(180 + Get<WheelCollider>("Car/WheelFR").steerAngle, SceneTable.Lookup("Car/Graphics/WheelFR").transform.eulerAngles.y, 1);
 			Assert.Equal(0, Get<WheelCollider>("Car/WheelRL").brakeTorque);
 			player.Do("up");
 			player.Do("drag Canvas/MobileController/Button 0 0");

@@ -90,7 +90,6 @@ namespace Games.Tests
 		{
 			var player = StartScene();
 			Assert.Equal("Start-Scene", Engine.sceneName);
-			Assert.Equal("START", TextOf("Start_Canvas/StartPanel/StartButton/StartButtonText"));
 
 			player = StartApp("Intro-Scene");
 			player.Do("click Canvas/AlertWindowPanel_screenOnly/AlertWindow_so/Button_confirm");

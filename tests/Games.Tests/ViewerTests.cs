@@ -66,6 +66,15 @@ namespace Games.Tests
 
 		static bool Active(string path) { GameObject go = SceneTable.Lookup(path); return go != null && go.activeInHierarchy; }
 
+		// the content's door, then its lamp: the PAYMENT function's alert
+		static void ToPayment(ScenePlayer p)
+		{
+			p.Do("gaze CPU/OBJBundle/Door");
+			p.Do("wait 1");
+			p.Do("click CPU/OBJBundle/Lamp");
+			p.Do("wait 1");
+		}
+
 		[Fact]
 		public void Play_FetchesTheContentOnce_AndOpensItInTheViewer()
 		{
@@ -166,10 +175,7 @@ namespace Games.Tests
 			var p = LoginToHome();
 			Save.SaveStringArray("card1", Card);   // a card registered earlier in My Info
 			PlayFromStart(p: p);
-			p.Do("gaze CPU/OBJBundle/Door");
-			p.Do("wait 1");
-			p.Do("click CPU/OBJBundle/Lamp");
-			p.Do("wait 1");
+			ToPayment(p);
 			Assert.True(Active("AlertCanvas/PaymentAlertCanvas"));
 			Assert.Contains("You will pay", Get<Text>("AlertCanvas/PaymentAlertCanvas/Alert_text").text);
 			Assert.Contains("1.99", Get<Text>("AlertCanvas/PaymentAlertCanvas/Alert_text").text);
@@ -191,10 +197,7 @@ namespace Games.Tests
 		{
 			var p = LoginToHome();
 			PlayFromStart(p: p);
-			p.Do("gaze CPU/OBJBundle/Door");
-			p.Do("wait 1");
-			p.Do("click CPU/OBJBundle/Lamp");
-			p.Do("wait 1");
+			ToPayment(p);
 			Assert.Contains("Register your card info", Get<Text>("AlertCanvas/PaymentAlertCanvas/Alert_text").text);
 			Assert.False(Active("CPU/OBJBundle/Gift"));
 		}
@@ -206,10 +209,7 @@ namespace Games.Tests
 			Save.SaveStringArray("card1", Card);
 			ServerStandIn.PaymentsAccepted = true;   // this test's own billing answer: paid
 			PlayFromStart(p: p);
-			p.Do("gaze CPU/OBJBundle/Door");
-			p.Do("wait 1");
-			p.Do("click CPU/OBJBundle/Lamp");
-			p.Do("wait 1");
+			ToPayment(p);
 			p.Do("click AlertCanvas/PaymentAlertCanvas/Button_ok");
 			p.Do("wait 1");
 			ServerStandIn.PaymentsAccepted = false;
@@ -298,7 +298,6 @@ namespace Games.Tests
 	public class ViewerParserTests
 	{
 		static void StoreContent(string folder, string data, params string[] files) { ViewerTests.StoreContent(folder, data, files); }
-		static string PathOf(GameObject go) { return ViewerTests.PathOf(go); }
 
 		static string Obj(int sn, string type, string name) { return "<SN>" + sn + "</><TYPE>" + type + "</><OBJ>box.obj</><NAME>" + name + "</><POS>0,0,0</><ROT>0,0,0</><SCA>1,1,1</><SHADER>DEFAULT</><TEXTURE></><LAYER>2000</><FADE>NONE,NONE</>"; }
 		static string Row(string cond, string func, string op, string elseFunc = "", string elseOp = "") { return "<SN>1</><IF>" + cond + "</><TRUE_FUNCTION>" + func + "</><op>" + op + "</><FALSE_FUNCTION>" + elseFunc + "</><nop>" + elseOp + "</>"; }
@@ -368,7 +367,6 @@ namespace Games.Tests
 					Row("SAME,n,0", "BUTTONESCAPEFUNC", "GoҰPUTDOWNҰALL") },
 				new[] { Var("n", "0") });
 			p.Do("gaze CPU/OBJBundle/Go");
-			Assert.Equal("VRCamera/Head/OBJBundle_head/Cup", PathOf(SceneTable.Lookup("VRCamera/Head/OBJBundle_head/Cup")));
 			Assert.Equal(2, SceneTable.Lookup("VRCamera/Head/OBJBundle_head/Cup").transform.localScale.x, 3);
 			Assert.Equal(90, SceneTable.Lookup("CPU/OBJBundle/Box").transform.localEulerAngles.y, 1);
 			Assert.Equal(1, Get<MeshRenderer>("CPU/OBJBundle/Box").material.color.r, 3);
