@@ -50,6 +50,7 @@ namespace UnityPlayer
 			SceneDef def;
 			if (!scenes.TryGetValue(scene, out def)) return false;
 			Assembly app = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == def.assembly) ?? Assembly.Load(def.assembly);
+			Application.version = app.GetName().Version.ToString(3);
 			List<MonoBehaviour> made = new List<MonoBehaviour>();
 			List<GameObject> inactive = new List<GameObject>();
 			screenPath = null;

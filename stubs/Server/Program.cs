@@ -39,7 +39,8 @@ public static class ServerStandIn
 		app = null;
 	}
 
-	// Records that a member bought a content (what contents_payment_log then lists), only while payments are accepted.
+	// Records that a member bought a content at its cost (what contents_payment_log then lists), only while payments
+	// are accepted: a test's own purchase, as charge.php records one.
 	public static bool Buy(string memberId, string contentsId) => store != null && store.Buy(memberId, contentsId);
 
 	internal static void WaitForShutdown() => app.WaitForShutdown();

@@ -25,6 +25,7 @@ sealed class Store
 	readonly List<Member> members = new();
 	readonly List<JsonObject> reviews = new(), questions = new(), purchases = new();
 	readonly Dictionary<string, string> media = new(); // path -> extension of a placeholder the server itself serves
+	readonly HashSet<string> tokens = new(); // card tokens given by create_token2, each good for one charge
 	int nextMember = 1, nextPurchase = 1, visitors;
 	DateTime lastStamp;
 
@@ -89,6 +90,7 @@ sealed class Store
 				// Stripe (billing stand-in)
 				case "check.php": return Text("type_" + Brand(Digits(f("number")), true));
 				case "create_token2.php": return CreateToken(f);
+				case "charge.php": return Charge(f);
 				// CL app (/app, /vrw)
 				case "ad.php": return Json(data["cl_ads"].AsArray().Select(u => new JsonObject { ["ad_url"] = (string)u }));
 				case "getvideo.php": return GetVideo(f("key"), f("videoid"));
@@ -227,16 +229,16 @@ sealed class Store
 		return "질문을 등록했습니다";
 	}
 
-	// A purchase, only when the billing stand-in accepts payments (a test's own call)
-	public bool Buy(string memberId, string contentsId)
+	// A purchase of a content (its cost) or of what a content sells (price, in cents), only when the billing stand-in
+	// accepts payments (a test's own call)
+	public bool Buy(string memberId, string contentsId, string price = null)
 	{
 		lock (this)
 		{
 			var m = ById(memberId); var c = Content(contentsId);
-			if (!ServerStandIn.PaymentsAccepted || m == null || c == null
-				|| purchases.Any(p => (string)p["member_id"] == memberId && (string)p["contents_id"] == contentsId)) return false;
+			if (!ServerStandIn.PaymentsAccepted || m == null || c == null) return false;
 			string id = (nextPurchase++).ToString();
-			purchases.Add(new JsonObject { ["id"] = id, ["member_id"] = m.id, ["payer"] = m.email, ["contents_id"] = contentsId, ["price"] = (string)c["cost"],
+			purchases.Add(new JsonObject { ["id"] = id, ["member_id"] = m.id, ["payer"] = m.email, ["contents_id"] = contentsId, ["price"] = price ?? (string)c["cost"],
 				["method"] = "신용카드", ["receipt"] = "https://www.vrshop.example/vrworld/receipt.php?id=" + id, ["payment_time"] = Stamp() });
 			return true;
 		}
@@ -264,16 +266,26 @@ sealed class Store
 		return n.Length >= 12 && sum % 10 == 0;
 	}
 
-	static Reply CreateToken(Func<string, string> f)
+	static readonly Reply refused = new(500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("card_declined"));
+
+	Reply CreateToken(Func<string, string> f)
 	{
-		var refused = new Reply(500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("card_declined"));
 		if (!ServerStandIn.PaymentsAccepted) return refused;
 		string n = Digits(f("number")), brand = Brand(n, false);
 		if (brand == "") return Luhn(n) ? Text("card_not_supported") : refused;
 		bool okMonth = int.TryParse(f("exp_month"), out int mm) && mm is >= 1 and <= 12;
 		bool okYear = int.TryParse(f("exp_year"), out int yy) && (yy > DateTime.Now.Year || yy == DateTime.Now.Year && mm >= DateTime.Now.Month);
 		if (!okMonth || !okYear || Digits(f("cvc")).Length is < 3 or > 4) return refused;
-		return Text("tok_" + Guid.NewGuid().ToString("N")[..24]);
+		string token = "tok_" + Guid.NewGuid().ToString("N")[..24];
+		lock (tokens) tokens.Add(token);
+		return Text(token);
+	}
+
+	// the charge: a token of the member's card pays the price and the purchase is recorded
+	Reply Charge(Func<string, string> f)
+	{
+		lock (tokens) if (!tokens.Remove(f("token") ?? "")) return refused;
+		return Buy(f("member_id"), f("contents_id"), f("price")) ? Text("결제 성공") : refused;
 	}
 	#endregion
 

@@ -37,6 +37,8 @@ namespace UnityEngine
 		public static string persistentDataPath { get { Directory.CreateDirectory(dataFolder); return dataFolder; } }
 		/// <summary>Setting: the app's shipped files (the player carries 002_Assets/StreamingAssets beside itself).</summary>
 		public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		/// <summary>Setting: the player's bundle version (the scene table sets it from the app's project file).</summary>
+		public static string version = "";
 		public static SystemLanguage systemLanguage { get { return language; } }
 		public static NetworkReachability internetReachability { get { return reachability; } }
 		public static string loadedLevelName { get { return Engine.sceneName; } }
@@ -142,7 +144,16 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier = "player-device-1";
+		/// <summary>One id an install: made once in its data folder and kept there.</summary>
+		public static string deviceUniqueIdentifier
+		{
+			get
+			{
+				string file = Path.Combine(Application.persistentDataPath, "device-id");
+				if (!File.Exists(file)) File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+				return File.ReadAllText(file);
+			}
+		}
 		public static bool supportsGyroscope { get { return false; } }
 		public static float batteryLevel { get { return 1; } }
 		public static BatteryStatus batteryStatus { get { return BatteryStatus.Charging; } }

@@ -141,13 +141,20 @@ namespace UnityEngine.UI
 		bool on;
 		public bool isOn { get { return on; } set { if (on == value) return; on = value; onValueChanged.Invoke(value); } }
 	}
-	public class Slider : Selectable
+	public class Slider : Selectable, IPointerDownHandler, IDragHandler
 	{
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
 		public float minValue = 0, maxValue = 1;
 		float current;
 		public float value { get { return current; } set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == current) return; current = v; onValueChanged.Invoke(v); } }
+		// a press or drag sets the value where the pointer is along the slider's width
+		public void OnPointerDown(PointerEventData e) { OnDrag(e); }
+		public void OnDrag(PointerEventData e)
+		{
+			Rect r = ((RectTransform)transform).rect;
+			value = minValue + (maxValue - minValue) * Mathf.Clamp01((e.position.x - transform.position.x - r.x) / r.width);
+		}
 	}
 	public class InputField : Selectable
 	{

@@ -13,10 +13,10 @@ namespace Games.Tests
 	{
 		public static StringWriter Log;
 
-		public static ScenePlayer Start(string scene)
+		public static ScenePlayer Start(string scene, string dataFolder = null)
 		{
 			Log = new StringWriter();
-			ScenePlayer player = new ScenePlayer(Path.Combine(Path.GetTempPath(), "games-tests", Guid.NewGuid().ToString("N")), Log);
+			ScenePlayer player = new ScenePlayer(dataFolder ?? Path.Combine(Path.GetTempPath(), "games-tests", Guid.NewGuid().ToString("N")), Log);
 			player.Load(scene);
 			return player;
 		}

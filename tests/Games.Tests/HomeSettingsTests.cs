@@ -224,7 +224,7 @@ namespace Games.Tests
 
 		// ---------- VW-APPINFO, VW-APPTERMS ----------
 		[Fact]
-		public void AppInfo_DeviceWebsiteAndMadeByPage_TermsTextFromAdminData()
+		public void AppInfo_VersionDeviceWebsiteAndMadeByPage_TermsTextFromAdminData()
 		{
 			ScenePlayer p = Home();
 			string i = C + "AppInfoPanel/";
@@ -232,6 +232,7 @@ namespace Games.Tests
 			Do(p, "click " + C + "AppSettingsPanel/AppInfo_Button", "wait 1");
 			Assert.True(Active(i.TrimEnd('/')));
 			Assert.Equal("For Android", Text(i + "DeviceInfo_Text"));
+			Assert.Equal(typeof(AppInfoManager).Assembly.GetName().Version.ToString(3), Text(i + "AppVersion_TextInfo"));   // the project file's version
 			Application.openedURLs.Clear();
 			Do(p, "click " + i + "Go2BraviRexWebSite_Button");
 			Assert.Equal(new[] { "http://www.brightfield.example/" }, Application.openedURLs);

@@ -349,6 +349,32 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void ReviewWrite_InAppMode_TheDraggedSliderSetsTheStars()
+		{
+			ScenePlayer player = Home();
+			Open(player, "Space Station");
+			player.Do("click " + Detail + "Button_reviewnAnswer");
+			player.Do("wait 1");
+			player.Do("click " + Detail + "ReviewTab/AddReview_Button");
+			player.Do("type " + AddReview + "AddReview_InputField 별로예요");
+			player.Do("drag " + AddReview + "Star_Slider -30 0");   // to about a fifth: one star
+			player.Do("up");
+			player.Do("click " + AddReview + "Button_confirm");
+			player.Do("wait 2");
+			Dictionary<string, string> space = new Dictionary<string, string> { { "contents_id", "3" } };
+			Assert.Contains("\"star\":\"1\"", Post("contents_review_list.php", space));
+
+			player.Do("click " + Reviews + "Review1/Review");
+			player.Do("wait 1");
+			player.Do("click Home_Canvas/ReviewNAnswerDetailPanel/Button_ReviewModification");
+			player.Do("drag " + AddReview + "Star_Slider 20 0");   // to 0.7: three and a half
+			player.Do("up");
+			player.Do("click " + AddReview + "Button_confirm");
+			player.Do("wait 2");
+			Assert.Contains("\"star\":\"3.5\"", Post("contents_review_list.php", space));
+		}
+
+		[Fact]
 		public void ReviewReply_WorldManagerAnswers_OthersAreTold()
 		{
 			ScenePlayer player = Home("manager@test.example");   // the first member: world manager of contents 1, 2
@@ -401,17 +427,28 @@ namespace Games.Tests
 			Assert.True(Active("Home_Canvas/AdPanel"));
 		}
 
-		[Fact]
-		public void Session_LoginOnAnotherDeviceLogsThisOneOutToStartScene()
+		// the app started again on an install that has logged in before: START goes straight home
+		static ScenePlayer StartedAgain(string dataFolder)
 		{
-			ScenePlayer player = Home();
-			player.Do("scene Home-Scene");   // the same device again: stays
+			ScenePlayer player = Harness.Start("Intro-Scene", dataFolder);
+			player.Do("wait 1");
+			player.Do("click Start_Canvas/StartPanel/StartButton");
+			player.Do("wait 1");
+			return player;
+		}
+
+		[Fact]
+		public void Session_LoginOnAnotherInstallLogsThisOneOutToStartScene()
+		{
+			Home();
+			string installA = Application.dataFolder;
+			ScenePlayer player = StartedAgain(installA);   // A alone again: stays
 			player.Do("wait 5");
 			Assert.Equal("Home-Scene", Engine.sceneName);
 
-			Post("member_login.php", new Dictionary<string, string> { { "email", "member@test.example" }, { "password", "abc1234" }, { "device_code", "another-phone" } });
-			player.Do("scene Home-Scene");
-			player.Do("wait 1");
+			Harness.LogIn(Harness.Start("Intro-Scene"), "member@test.example", "abc1234");   // install B, its own data folder
+			Assert.Equal("Home-Scene", Engine.sceneName);
+			player = StartedAgain(installA);
 			Assert.Equal("The account doesn't remain logged on anymore\nbecause it is recently logged on the another device.", Toast());
 			Assert.Equal("", Load.LoadString("member_id"));
 			player.Do("wait 5");

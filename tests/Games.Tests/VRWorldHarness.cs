@@ -14,6 +14,12 @@ namespace Games.Tests
 		{
 			ScenePlayer player = StartApp("Intro-Scene");
 			Join(email, password);
+			return LogIn(player, email, password);
+		}
+
+		/// <summary>From a first run's Intro-Scene, in through the login panel to Home-Scene.</summary>
+		public static ScenePlayer LogIn(ScenePlayer player, string email, string password)
+		{
 			ToStartScene(player);
 			player.Do("click Start_Canvas/StartPanel/StartButton");
 			player.Do("wait 1");

@@ -215,10 +215,11 @@ namespace Games.Tests
 			ServerStandIn.PaymentsAccepted = false;
 			Assert.True(Active("CPU/OBJBundle/Gift"));
 			Assert.False(Active("AlertCanvas/PaymentAlertCanvas"));
+			Assert.Contains("\"contents_id\":\"1\",\"price\":\"199\"", Post("contents_payment_log.php", "member_id", "1"));   // the content's own amount
 		}
 
 		[Fact]
-		public void Buy_BillingRefuses_NothingIsBought_AndTheAppSaysSo()
+		public void Buy_BillingRefusesFirst_ThenThePaidPlayIsRecordedOwnedAndNotChargedAgain()
 		{
 			var p = LoginToHome();
 			Save.SaveStringArray("card1", Card);
@@ -229,10 +230,36 @@ namespace Games.Tests
 			Assert.Equal("Home-Scene", Engine.sceneName);
 			Assert.False(Directory.Exists(Application.persistentDataPath + "/2"));
 			Assert.Equal("[]", Post("contents_payment_log.php", "member_id", "1"));
+
+			ServerStandIn.PaymentsAccepted = true;   // this test's own billing answer: paid
+			p.Do("wait 3");
+			p.Do("click " + Detail + "PlayButton");
+			p.Do("wait 2");
+			ServerStandIn.PaymentsAccepted = false;
+			Assert.Equal("Viewer-Scene", Engine.sceneName);
+			string log = Post("contents_payment_log.php", "member_id", "1");
+			Assert.Contains("\"contents_id\":\"2\",\"price\":\"199\"", log);
+
+			BackHome(p);
+			p.Do("click Home_Canvas/AdPanel/Button_close");
+			p.Do("click Home_Canvas/MainPanel/MyVRButton");
+			p.Do("wait 2");
+			Assert.Equal(new[] { "Roller Coaster" }, Engine.AllObjects().Where(g => g.name == "ContentsTitle" && g.activeInHierarchy).Select(g => g.GetComponent<Text>().text));
+			p.Do("click Home_Canvas/MainPanel/SettingsButton");
+			p.Do("wait 1");
+			p.Do("click Home_Canvas/SettingsPanel/Button_purchaseList");
+			p.Do("wait 1");
+			Assert.Equal("Roller Coaster", Get<Text>("Home_Canvas/PurchaseListPanel/Scroll/Content/PurchaseItemBundle(Clone)/Purchase1/Title").text);
+			p.Do("click Home_Canvas/PurchaseListPanel/Button_close");
+			p.Do("wait 1");
+
+			PlayFromStart("Roller Coaster", p);   // owned: plays with billing refusing, and is not charged again
+			Assert.Equal("Viewer-Scene", Engine.sceneName);
+			Assert.Equal(log, Post("contents_payment_log.php", "member_id", "1"));
 		}
 
 		[Fact]
-		public void Buy_WithoutACardAsksForOne_AnOwnedPaidContentPlaysWithoutPaying()
+		public void Buy_WithoutACard_AsksForOne()
 		{
 			var p = LoginToHome();
 			OpenContent(p, "Roller Coaster");
@@ -251,14 +278,6 @@ namespace Games.Tests
 			p.Do("click " + k + "Button_back");
 			p.Do("wait 1");
 			Assert.False(Active(k.TrimEnd('/')));
-
-			ServerStandIn.PaymentsAccepted = true;   // this test's own purchase, recorded as the server records one
-			Assert.True(ServerStandIn.Buy("1", "2"));
-			ServerStandIn.PaymentsAccepted = false;
-			p.Do("wait 3");
-			p.Do("click " + Detail + "PlayButton");
-			p.Do("wait 2");
-			Assert.Equal("Viewer-Scene", Engine.sceneName);
 		}
 
 		[Fact]

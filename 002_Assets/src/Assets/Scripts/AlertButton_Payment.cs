@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 // 콘텐츠의 PAYMENT 알림창 버튼. PayAction: [0] 금액(센트), 그 뒤로 결제 후 실행할 "함수명, 인자" 쌍.
-// 확인: 등록된 카드(card+member_id)로 결제(Stripe 토큰)를 받고, 결제되면 창을 닫고 함수를 실행한다.
+// 확인: 등록된 카드(card+member_id)로 이 콘텐츠에 금액을 결제(PaymentCtrl.Pay)하고, 결제되면 창을 닫고 함수를 실행한다.
 // 결제가 거절되면 알리고 콘텐츠는 잠긴 채로 둔다. 카드가 없으면 PayAction이 비어 있어 창만 닫는다.
 public class AlertButton_Payment : MonoBehaviour
 {
@@ -32,19 +32,12 @@ public class AlertButton_Payment : MonoBehaviour
     IEnumerator Pay()
     {
         isPaying = true;
-        string[] card = Load.LoadStringArray("card" + Load.LoadString("member_id"));
-        WWWForm form = new WWWForm();
-        form.AddField("number", card[0]);
-        form.AddField("exp_month", card[1]);
-        form.AddField("exp_year", card[2]);
-        form.AddField("cvc", card[3]);
-        WWW www = new WWW("https://api.example/stripe/simple/create_token2.php", form);
-        yield return www;
+        bool paid = false;
+        yield return PaymentCtrl.Pay(Load.LoadString("contents_id"), PayAction[0], _paid => paid = _paid);
         isPaying = false;
 
-        if (www.error != null || !www.text.Contains("tok"))
+        if (!paid)
         {
-            Debug.Log("[Error] payment " + www.error);
             if (Application.systemLanguage.Equals(SystemLanguage.Korean))
                 Viewer_ObjectControl.Alert_text.text = "결제에 실패했습니다.";
             else

@@ -317,7 +317,7 @@ public class ContentsDetailManager : MonoBehaviour {
 		loadingImgCtrl.RotateLoadingImg();
 		string member_id = Load.LoadString("member_id");
 
-		//유료 콘텐츠: 구매 기록(contents_payment_log)에 없으면 등록된 카드로 결제(Stripe)를 받는다
+		//유료 콘텐츠: 구매 기록(contents_payment_log)에 없으면 등록된 카드로 결제(PaymentCtrl.Pay)한다
 		if(!contentsListPHP.cost.Equals("0"))
 		{
 			WWWForm form = new WWWForm();
@@ -343,16 +343,10 @@ public class ContentsDetailManager : MonoBehaviour {
 					StartCoroutine(EnableBoxCollider2D(cardInfoPanel_contentsDetail));
 					yield break;
 				}
-				WWWForm payForm = new WWWForm();
-				payForm.AddField("number", card[0]);
-				payForm.AddField("exp_month", card[1]);
-				payForm.AddField("exp_year", card[2]);
-				payForm.AddField("cvc", card[3]);
-				WWW pay = new WWW("https://api.example/stripe/simple/create_token2.php", payForm);
-				yield return pay;
-				if(pay.error != null || !pay.text.Contains("tok"))
+				bool paid = false;
+				yield return PaymentCtrl.Pay(contents_id, contentsListPHP.cost, _paid => paid = _paid);
+				if(!paid)
 				{
-					Debug.Log("[Error] payment " + pay.error);
 					StopPlayContents("결제에 실패했습니다.\n콘텐츠를 구매하지 못했습니다.", "Payment failed.\nThe contents was not purchased.");
 					yield break;
 				}

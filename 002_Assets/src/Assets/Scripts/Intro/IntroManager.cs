@@ -77,6 +77,7 @@ public class IntroManager : MonoBehaviour
 		} else {
 			Save.SaveBool("isGearVR", false);
 		}
+		Save.SaveString("version", Application.version);
 
         //카메라 할당
         vrCamera = cameraDistinguisher.SetVRCamera();
