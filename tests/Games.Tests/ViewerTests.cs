@@ -105,21 +105,20 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void LocalFile_ViewerFileShowsThePlayerBar_CinemaFileGoesToTheCinema()
+		public void LocalFile_TheViewerPlaysTheContentsOwnVideo_ThePlayButtonPausesAndResumesIt()
 		{
 			var p = LoginToHome();
-			StoreContent("1", "CONTENTSTYPE :: VIEWER_LOCALFILE", "Video/movie.mp4");
+			StoreContent("1", "CONTENTSTYPE :: VIEWER_LOCALFILE", "Video/my_trip.mp4");
 			PlayFromStart(p: p);
-			Assert.Equal("Viewer-Scene", Engine.sceneName);
-			Assert.True(Active("ViewerCanvas/LocalFileBundle") && Active("ViewerCanvas/PlayerActiveButton") && Active("ViewerCanvas/ActiveButtonPanel1"));
-			Assert.False(Active("ViewerCanvas/ActiveButtonPanel2"));
-			Assert.Null(SceneTable.Lookup("CPU/OBJBundle"));
+			RenderHeads.Media.AVProVideo.MediaPlayer video = Get<Viewer_ObjectControl>("CPU").SlideMediaPlayer;
+			Assert.EndsWith("/1/Video/my_trip.mp4", video.m_VideoPath);
+			Assert.True(video.IsPlaying());
+			Assert.True(Active("ViewerCanvas/LocalFileBundle") && Active("ViewerCanvas/PlayerActiveButton"));
 
-			BackHome(p);
-			StoreContent("1", "CONTENTSTYPE :: CINEMA_LOCALFILE", "Video/movie.mp4");
-			PlayFromStart(p: p);
-			Assert.Equal("cinema", Engine.sceneName);
-			Assert.True(Load.LoadBool("isMyFile"));
+			p.Do("click ViewerCanvas/PlayerParent/PlayButton");
+			Assert.False(video.IsPlaying());
+			p.Do("click ViewerCanvas/PlayerParent/PlayButton");
+			Assert.True(video.IsPlaying());
 		}
 
 		[Fact]

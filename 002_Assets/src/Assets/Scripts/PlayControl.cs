@@ -7,6 +7,16 @@ public class PlayControl : MonoBehaviour
 
     public void Play()
     {
-        Viewer_ObjectControl.SlideMediaPlayer.Play();
+        if (Viewer_ObjectControl.SlideMediaPlayer != null)
+            Viewer_ObjectControl.SlideMediaPlayer.Play();
+    }
+
+    // 재생 중이면 멈추고, 멈춰 있으면 재생한다
+    public void OnClickPlayButton()
+    {
+        if (Viewer_ObjectControl.SlideMediaPlayer != null && Viewer_ObjectControl.SlideMediaPlayer.Control.IsPlaying())
+            Viewer_ObjectControl.SlideMediaPlayer.Pause();
+        else
+            Play();
     }
 }

@@ -240,6 +240,10 @@ public class VRWORLD_API_0 : MonoBehaviour
             Viewer_ObjectControl.ActiveButtonPanel2.SetActive(false);
             Viewer_ObjectControl.LocalFileActiveButton.SetActive(true);
             Viewer_ObjectControl.PlayerActiveButton.SetActive(true);
+            Viewer_ObjectControl.PlayerParent.SetActive(true);
+            // 내 영상: 콘텐츠의 Video 폴더의 첫 파일을 슬라이드 플레이어로 튼다 (영화관의 MovieManager처럼)
+            Viewer_ObjectControl.SlideMediaPlayer = Viewer_ObjectControl.LocalFileBundle.AddComponent<MediaPlayer>();
+            Viewer_ObjectControl.SlideMediaPlayer.OpenVideoFromFile(MediaPlayer.FileLocation.AbsolutePathOrURL, Directory.GetFiles(Application.persistentDataPath + folderPath + "/Video")[0], true);
         }
         else if (TextMap.Contains("CONTENTSTYPE :: CINEMA_LOCALFILE"))
         {
