@@ -281,14 +281,26 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void MyFiles_GoesToLoadScene()
+		public void MyFiles_ListsThePlayedContents_APickedOneOpensInTheViewer_TheMenuGoesHome()
 		{
 			var p = LoginToHome();
 			p.Do("click Home_Canvas/MainPanel/MyFileButton");
 			p.Do("wait 2");
-			Assert.Equal("LoadScene", Engine.sceneName);
-			Assert.True(Load.LoadBool("isMyFile"));
-			Assert.Contains("VRUI/VRUICanvas/FrontButton/FrontButtonText text=\"Reset front\"", p.Show());
+			Assert.Contains("VRUI/VRUICanvas/FileList/EmptyText text=\"There are no contents on this device.\"", p.Show());
+			BackHome(p);
+			Assert.Equal("Home-Scene", Engine.sceneName);
+
+			BackHome(PlayFromStart(p: p));
+			BackHome(PlayFromStart("Space Station", p));
+			p.Do("click Home_Canvas/MainPanel/MyFileButton");
+			p.Do("wait 2");
+			Assert.Equal(new[] { "VRUI/VRUICanvas/FileList/1 text=\"1\"", "VRUI/VRUICanvas/FileList/3 text=\"Space Station\"" },
+				p.Show().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("VRUI/VRUICanvas/FileList/")));
+			p.Do("gaze VRUI/VRUICanvas/FileList/1");
+			p.Do("wait 2");
+			Assert.Contains("CPU/OBJBundle/Door mesh=box.obj", p.Show());
+			BackHome(p);
+			Assert.Equal("Home-Scene", Engine.sceneName);
 		}
 	}
 
