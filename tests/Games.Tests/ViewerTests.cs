@@ -114,21 +114,20 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void LocalFile_ViewerFileShowsThePlayerBar_CinemaFileGoesToTheCinema()
+		public void LocalFile_TheViewerPlaysTheContentsOwnVideo_ThePlayButtonPausesAndResumesIt()
 		{
 			var p = LoginToHome();
-			StoreContent("1", "CONTENTSTYPE :: VIEWER_LOCALFILE", "Video/movie.mp4");
+			StoreContent("1", "CONTENTSTYPE :: VIEWER_LOCALFILE", "Video/my_trip.mp4");
 			PlayFromStart(p: p);
-			Assert.Equal("Viewer-Scene", Engine.sceneName);
-			Assert.True(Active("ViewerCanvas/LocalFileBundle") && Active("ViewerCanvas/PlayerActiveButton") && Active("ViewerCanvas/ActiveButtonPanel1"));
-			Assert.False(Active("ViewerCanvas/ActiveButtonPanel2"));
-			Assert.Null(SceneTable.Lookup("CPU/OBJBundle"));
+			RenderHeads.Media.AVProVideo.MediaPlayer video = Get<Viewer_ObjectControl>("CPU").SlideMediaPlayer;
+			Assert.EndsWith("/1/Video/my_trip.mp4", video.m_VideoPath);
+			Assert.True(video.IsPlaying());
+			Assert.True(Active("ViewerCanvas/LocalFileBundle") && Active("ViewerCanvas/PlayerActiveButton"));
 
-			BackHome(p);
-			StoreContent("1", "CONTENTSTYPE :: CINEMA_LOCALFILE", "Video/movie.mp4");
-			PlayFromStart(p: p);
-			Assert.Equal("cinema", Engine.sceneName);
-			Assert.True(Load.LoadBool("isMyFile"));
+			p.Do("click ViewerCanvas/PlayerParent/PlayButton");
+			Assert.False(video.IsPlaying());
+			p.Do("click ViewerCanvas/PlayerParent/PlayButton");
+			Assert.True(video.IsPlaying());
 		}
 
 		[Fact]
@@ -301,14 +300,26 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void MyFiles_GoesToLoadScene()
+		public void MyFiles_ListsThePlayedContents_APickedOneOpensInTheViewer_TheMenuGoesHome()
 		{
 			var p = LoginToHome();
 			p.Do("click Home_Canvas/MainPanel/MyFileButton");
 			p.Do("wait 2");
-			Assert.Equal("LoadScene", Engine.sceneName);
-			Assert.True(Load.LoadBool("isMyFile"));
-			Assert.Contains("VRUI/VRUICanvas/FrontButton/FrontButtonText text=\"Reset front\"", p.Show());
+			Assert.Contains("VRUI/VRUICanvas/FileList/EmptyText text=\"There are no contents on this device.\"", p.Show());
+			BackHome(p);
+			Assert.Equal("Home-Scene", Engine.sceneName);
+
+			BackHome(PlayFromStart(p: p));
+			BackHome(PlayFromStart("Space Station", p));
+			p.Do("click Home_Canvas/MainPanel/MyFileButton");
+			p.Do("wait 2");
+			Assert.Equal(new[] { "VRUI/VRUICanvas/FileList/1 text=\"1\"", "VRUI/VRUICanvas/FileList/3 text=\"Space Station\"" },
+				p.Show().Split('\n').Select(l => l.Trim()).Where(l => l.StartsWith("VRUI/VRUICanvas/FileList/")));
+			p.Do("gaze VRUI/VRUICanvas/FileList/1");
+			p.Do("wait 2");
+			Assert.Contains("CPU/OBJBundle/Door mesh=box.obj", p.Show());
+			BackHome(p);
+			Assert.Equal("Home-Scene", Engine.sceneName);
 		}
 	}
 
