@@ -46,6 +46,9 @@ namespace Games.Tests
 			player.Do("drag Canvas/MobileController/Button 0 0");
 			player.Do("wait 0.2");
 			Assert.True(SceneTable.Lookup("Player").transform.position.y > 0.5f);
+			player.Do("up");
+			player.Do("wait 1.5");
+			Assert.Equal(0, SceneTable.Lookup("Player").transform.position.y);   // gravity 9.81: back on the ground
 		}
 
 		[Fact]

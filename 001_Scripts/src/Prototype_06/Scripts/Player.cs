@@ -18,6 +18,7 @@ public class Player : MonoBehaviour
 
 	public virtual void Start ()
 	{
+		Main();
 	}
 
 	public virtual void Update ()
