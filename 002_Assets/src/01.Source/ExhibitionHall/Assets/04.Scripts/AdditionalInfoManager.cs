@@ -200,9 +200,10 @@ public class AdditionalInfoManager : MonoBehaviour
         {
             string birthDayInputField = dateOfBirth_InputField.text;
 
-            int inputDate_Year = Convert.ToInt32((birthDayInputField).Substring(0, 4)); // date(Year) 저장
-            int inputDate_Month = Convert.ToInt32((birthDayInputField).Substring(4, 2)); // date(Month) 저장
-            int inputDate_Day = Convert.ToInt32((birthDayInputField).Substring(6, 2)); // date(Day) 저장
+            int inputDate_Year, inputDate_Month, inputDate_Day;
+            int.TryParse((birthDayInputField).Substring(0, 4), out inputDate_Year); // date(Year) 저장
+            int.TryParse((birthDayInputField).Substring(4, 2), out inputDate_Month); // date(Month) 저장
+            int.TryParse((birthDayInputField).Substring(6, 2), out inputDate_Day); // date(Day) 저장
 
             string alertMessage = string.Empty;
 
@@ -531,6 +532,7 @@ public class AdditionalInfoManager : MonoBehaviour
         {
             // Male Button 중복 클릭 이벤트 방지
             maleButton.GetComponent<Button>().onClick.SetPersistentListenerState(0, UnityEngine.Events.UnityEventCallState.Off);
+            femaleButton.GetComponent<Button>().onClick.SetPersistentListenerState(0, UnityEngine.Events.UnityEventCallState.RuntimeOnly);
         }
 
         soundCtrl.ClickPlay();
@@ -562,6 +564,7 @@ public class AdditionalInfoManager : MonoBehaviour
         {
             // Female Button 중복 클릭 이벤트 방지
             femaleButton.GetComponent<Button>().onClick.SetPersistentListenerState(0, UnityEngine.Events.UnityEventCallState.Off);
+            maleButton.GetComponent<Button>().onClick.SetPersistentListenerState(0, UnityEngine.Events.UnityEventCallState.RuntimeOnly);
         }
 
         soundCtrl.ClickPlay();
