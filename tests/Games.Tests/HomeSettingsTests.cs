@@ -200,6 +200,10 @@ namespace Games.Tests
 			Assert.Equal(on, Harness.Get<Image>(a + "ClickOption_Buttons/TouchButton").color);
 			Assert.Equal(on, Harness.Get<Image>(a + "Network_Buttons/DataButton").color);
 			Assert.Equal(3f, Harness.Get<VRCursorManager>("VRCursorManager").animationTimeLimit);
+
+			Do(p, "gaze " + C + "MainPanel/SettingsButton", "magnet", "wait 1", "gaze " + C + "SettingsPanel/Button_appSettings", "magnet", "wait 1");   // the touch option
+			Do(p, "click " + a + "PushAlert_Buttons/OnButton");   // push saved off, switched on again
+			Assert.Equal("true", OneSignal.tags["pushoption"]);
 		}
 
 		// ---------- VW-LOGOUT ----------

@@ -98,6 +98,8 @@ public class AppSettingsManager: MonoBehaviour {
 			onButton.GetComponent<Image>().color = new Color(0.2f, 0.6666667f, 1, 1);
 			offButton.GetComponent<Image>().color = new Color(0, 0, 0, 0.03921569f);
 		} else if (Load.LoadInt("pushOn").Equals (-1)) {
+			onButtonSelected = false;
+			offButtonSelected = true;
 			onButton.GetComponent<Image>().color = new Color(0, 0, 0, 0.03921569f);
 			offButton.GetComponent<Image>().color = new Color(0.2f, 0.6666667f, 1, 1);
 		}
