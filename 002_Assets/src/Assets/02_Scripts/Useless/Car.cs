@@ -7,12 +7,12 @@ public class Car : MonoBehaviour
 	public MobileController input;
 
 	[Space (8)]
-	WheelCollider[] steerWheels;
-	WheelCollider[] motorWheels;
+	[SerializeField] WheelCollider[] steerWheels;
+	[SerializeField] WheelCollider[] motorWheels;
 	
 	[Space (8)]
-	WheelCollider[] physicWheels;
-	Transform[] graphicWheels;
+	[SerializeField] WheelCollider[] physicWheels;
+	[SerializeField] Transform[] graphicWheels;
 	
 	[Header ("Vehicle Settings")]
 	float maxTorque = 300f;
