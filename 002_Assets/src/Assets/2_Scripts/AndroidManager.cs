@@ -41,12 +41,13 @@ public class AndroidManager : MonoBehaviour {
 
     public void EnableQuitButtonOnAndroid()
     {
-        InvokeRepeating("ShowQuitNotification", 0f, 0.1f);
+        CancelInvoke("BackButtonUpdate");
+        InvokeRepeating("BackButtonUpdate", 0f, 0.01f);
     }
 
     public void DisableQuitButtonOnAndroid()
     {
-        CancelInvoke("ShowQuitNotification");
+        CancelInvoke("BackButtonUpdate");
     }
 
     void ShowQuitNotification()
