@@ -100,6 +100,7 @@ namespace UnityEngine
 	{
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
+		public int fingerId;
 	}
 
 	/// <summary>Input, fed by the player's commands (touch, drag, key) instead of a device.</summary>

@@ -24,6 +24,8 @@ public class ScreenDragCtrl : MonoBehaviour {
 
     private float xAngTemp = 0;
     private float yAngTemp = 0;
+
+    private int dragFingerId = -1;
 	
 
     void Start()
@@ -69,8 +71,9 @@ public class ScreenDragCtrl : MonoBehaviour {
         
         if (Input.touchCount > 0)
         {
-            if (Input.GetTouch(0).phase == TouchPhase.Began)
+            if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).fingerId != dragFingerId)
             {
+                dragFingerId = Input.GetTouch(0).fingerId;
                 firstPos = Input.mousePosition;
 
                 xAngTemp = xAng;
@@ -108,6 +111,10 @@ public class ScreenDragCtrl : MonoBehaviour {
                 previousRotP = objectToRotateP.transform.localRotation;
                 previousRotC = objectToRotateC.transform.localRotation;
             }
+        }
+        else
+        {
+            dragFingerId = -1;
         }
 #endif
     }
