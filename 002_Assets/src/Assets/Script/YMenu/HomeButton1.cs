@@ -45,6 +45,7 @@ public class HomeButton1 : MonoBehaviour
 
             tempScale.x = (buttonScale.x * scaleTimes - firstScale.x) / fadeInTime * animationTime + firstScale.x;
             tempScale.y = (buttonScale.y * scaleTimes - firstScale.y) / fadeInTime * animationTime + firstScale.y;
+            tempScale.z = firstScale.z;
             transform.localScale = tempScale;
 
             if (animationTime >= fadeInTime)
