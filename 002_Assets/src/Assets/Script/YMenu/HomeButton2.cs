@@ -23,6 +23,7 @@ public class HomeButton2 : MonoBehaviour
         scaleTimes = 1.1f;
 
         buttonScale = transform.localScale;
+        tempScale = buttonScale;
 
         rend = GetComponent<Renderer>();
         rend.enabled = true;
