@@ -359,6 +359,7 @@ namespace Games.Tests
 			player.Do("type " + AddReview + "AddReview_InputField 별로예요");
 			player.Do("drag " + AddReview + "Star_Slider -30 0");   // to about a fifth: one star
 			player.Do("up");
+			Assert.Equal(0.206f, Harness.Get<Slider>(AddReview + "Star_Slider").value);   // the slider shows one star
 			player.Do("click " + AddReview + "Button_confirm");
 			player.Do("wait 2");
 			Dictionary<string, string> space = new Dictionary<string, string> { { "contents_id", "3" } };

@@ -24,6 +24,7 @@ public class AddReviewManager : MonoBehaviour {
 	public int reviewReplyCode; // 0: review add, 1: review edit, 2: reply add, 3: reply edit
 	public string contents_id;
 	private string star;
+	private bool isSnappingStarSlider;
 	
 	public CurrentPanelDistinguisher currentPanelDistinguisher;
 	public ObjectMovementCtrl objectMovementCtrl;
@@ -116,6 +117,12 @@ public class AddReviewManager : MonoBehaviour {
 	
 	public void OnValueChangedStar_Slider()
 	{
+		if(isSnappingStarSlider)
+		{
+			return;
+		}
+		isSnappingStarSlider = true;
+
 		soundCtrl.ClickPlay();
 
 		float sliderAmount = star_Slider.value;
@@ -170,6 +177,8 @@ public class AddReviewManager : MonoBehaviour {
 			star_Slider.value = 1f;
 			star = "5";
 		}
+
+		isSnappingStarSlider = false;
 	}
 
 	public void OnValueChangedForVRMode(char _lastInd)
