@@ -413,7 +413,8 @@ public class CLJson : MonoBehaviour {
 		WWW wwwad = new WWW(urlad);
 		yield return wwwad;
 		var data_ad = SimpleJSON.JSON.Parse(wwwad.data);
-		GData.ADVURL = data_ad[0]["ad_url"];
+		if (data_ad != null)
+			GData.ADVURL = data_ad[0]["ad_url"];
 
 
 		int jumpNum = 8 * ( GData.CLMovieListNum - 1); 
@@ -440,6 +441,8 @@ public class CLJson : MonoBehaviour {
 			GData.VRVURL = data_tmp[jumpNum +  movienum - 1]["video_url"]; //재생할 영상 URL
 
 			tempString = data_tmp[jumpNum +  movienum - 1]["title_"+GData.MyLanguage]; //영상 타이틀 가져오기
+			if (tempString == null) //다국어 변환 텍스트가 null 값 나올 경우 영문 타이틀로 출력
+				tempString = data_tmp[jumpNum +  movienum - 1]["title_en"];
 			GData.VRVName = CutName (tempString.Replace("\\n" , " ")); //영상 재생시 하단 구석에 영상 타이틀 출력하기 위해 시스템 데이터에 저장
 
 			Application.LoadLevelAsync ("VrVideoPlayer"); //영상 재생 페이지로 이동
@@ -456,7 +459,8 @@ public class CLJson : MonoBehaviour {
 		WWW wwwad = new WWW(urlad);
 		yield return wwwad;
 		var data_ad = SimpleJSON.JSON.Parse(wwwad.data);
-		GData.ADVURL = data_ad[0]["ad_url"];
+		if (data_ad != null)
+			GData.ADVURL = data_ad[0]["ad_url"];
 
 		int jumpNum = 8 * ( GData.CLMovieListNum - 1);
 
@@ -499,6 +503,8 @@ public class CLJson : MonoBehaviour {
 			}
 
 			tempString = data_tmp[jumpNum +  movienum - 1]["title_"+GData.MyLanguage]; //[다국어 변환]영상명 가져오기
+			if (tempString == null) //다국어 변환 텍스트가 null 값 나올 경우 영문 타이틀로 출력
+				tempString = data_tmp[jumpNum +  movienum - 1]["title_en"];
 
 			GData.CinemaVName = CutName (tempString.Replace("\\n" , " ")); //영상 재생시 하단 구석에 영상 타이틀 출력하기 위해 시스템 데이터에 저장
 
@@ -546,7 +552,8 @@ public class CLJson : MonoBehaviour {
 		WWW wwwad = new WWW(urlad);
 		yield return wwwad;
 		var data_ad = SimpleJSON.JSON.Parse(wwwad.data);
-		GData.ADVURL = data_ad[0]["ad_url"];
+		if (data_ad != null)
+			GData.ADVURL = data_ad[0]["ad_url"];
 
 
 		int jumpNum = 8 * ( GData.CLMovieListNum - 1);
@@ -591,6 +598,8 @@ public class CLJson : MonoBehaviour {
 			}
 
 			tempString = data_tmp[jumpNum +  movienum - 1]["title_"+GData.MyLanguage]; //[다국어변환]영상명 가져오기
+			if (tempString == null) //다국어 변환 텍스트가 null 값 나올 경우 영문 타이틀로 출력
+				tempString = data_tmp[jumpNum +  movienum - 1]["title_en"];
 
 			GData.TvMovieVName = CutName (tempString.Replace("\\n" , " ")); //영상 재생시 하단 구석에 영상 타이틀 출력하기 위해 시스템 데이터에 저장
 
@@ -665,7 +674,7 @@ public class CLJson : MonoBehaviour {
 
 				for (i = 0; i < GData.PhotoCount; i++)  //for문을 통해 해당 갤러리의 사진수 만큼 반복문 돌리기
 				{
-					GData.GLYName [i] = CutName (data_Gallery[i] ["title_"+GData.MyLanguage]); //gallery player에 띄우기 위한 사진명 > 다국어 변환 가능
+					GData.GLYName [i] = CutName ((string)data_Gallery[i] ["title_"+GData.MyLanguage] ?? (string)data_Gallery[i] ["title_en"]); //gallery player에 띄우기 위한 사진명 > 다국어 변환 가능
 					GData.GLYURL [i] = data_Gallery[i] ["photo_url"]; //gallery player에 띄우기 위한 이미지 url 설정
 				}
 
@@ -729,6 +738,8 @@ public class CLJson : MonoBehaviour {
 			}
 
 			tempString = data_tmp[jumpNum +  movienum - 1]["title_"+GData.MyLanguage]; //[다국어 변환]영상 타이틀 가져오기
+			if (tempString == null) //다국어 변환 텍스트가 null 값 나올 경우 영문 타이틀로 출력
+				tempString = data_tmp[jumpNum +  movienum - 1]["title_en"];
 
 			GData.MindTVName = CutName (tempString.Replace("\\n" , " ")); //영상 재생시 하단 구석에 영상 타이틀 출력하기 위해 시스템 데이터에 저장
 
