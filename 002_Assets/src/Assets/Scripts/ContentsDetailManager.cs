@@ -195,6 +195,7 @@ public class ContentsDetailManager : MonoBehaviour {
 		{
 			loadingImgCtrl.CancelRotating();
 			Debug.Log("[Error] " + www.error);
+			StartCoroutine(EnableBoxCollider2D(contentsDetailPanel));
 			return;
 		}
 
