@@ -97,7 +97,7 @@ public class ControlSphere : MonoBehaviour
 			middleImage -= GData.PhotoCount;
 		} 
 
-		if (nowImage [temp] >= GData.PhotoCount) {
+		while (nowImage [temp] >= GData.PhotoCount) {
 			nowImage [temp] -= GData.PhotoCount;
 		} 
 
@@ -122,7 +122,7 @@ public class ControlSphere : MonoBehaviour
 		if (middleImage < 0) {
 			middleImage += GData.PhotoCount;
 		}
-		if (nowImage [temp] < 0) {
+		while (nowImage [temp] < 0) {
 			nowImage [temp] += GData.PhotoCount;
 		} 
 
