@@ -31,7 +31,7 @@ public class MedaiPlayerIntroSphereGUI : MonoBehaviour {
 					ExternalPlugin.isActionSend = false;
 					GData.whereAreYouCuration = "HomeMenu";
 					
-					if(ExternalPlugin.ActionSendText.Contains("http:") == true)
+					if(ExternalPlugin.ActionSendText.Contains("http:") == true || ExternalPlugin.ActionSendText.Contains("https:") == true)
 					{
 						GData.TvMovieVURL = ExternalPlugin.ActionSendText;
 					}
