@@ -376,7 +376,7 @@ namespace Games.Tests
 		public void TimeRows_FireAsTheSlideClockPasses_UnlessTheirConditionFails()
 		{
 			var p = View(new string[0],
-				new[] { Row("TIME,S,1000", "SHOWSUBTITLE", "T,0,0,one"), Row("TIME,S,2000ҰSAME,n,0", "SHOWSUBTITLE", "T,0,0,two"), Row("TIME,S,3000", "SHOWSUBTITLE", "T,0,0,three") },
+				new[] { Row("SAME,n,9", "SHOWSUBTITLE", "T,0,0,never"), Row("TIME,S,1000", "SHOWSUBTITLE", "T,0,0,one"), Row("TIME,S,2000ҰSAME,n,0", "SHOWSUBTITLE", "T,0,0,two"), Row("TIME,S,3000", "SHOWSUBTITLE", "T,0,0,three") },
 				new[] { Var("n", "1") });
 			string sub = "ViewerCanvas/Subtitle_Text";
 			Assert.Equal("", Get<Text>(sub).text);
@@ -391,9 +391,9 @@ namespace Games.Tests
 		[Fact]
 		public void ObjectFunctions_MoveColourLightPickUpPutDownDissolveCursorArrow()
 		{
-			var p = View(new[] { Obj(1, "BUTTON", "Go"), Obj(1, "OBJECT", "Box"), Obj(1, "OBJECT", "Cup") },
-				new[] { Row("SAME,n,0", "SHOW", "Go,"), Row("SAME,n,0", "SHOW", "Box,"), Row("SAME,n,0", "SHOW", "Cup,"),
-					Row("SAME,n,0", "BUTTONCLICKFUNC", "GoҰOBJECTMOVEҰBox→0,0,5→POS→1000ҰOBJECTMOVEҰBox→0,90,0→ROT→0ҰSETCOLORҰBox,#ff0000ҰMAKELIGHTҰPOINT,Lamp,#00ff00,5,2,0,1,0,0,0,0ҰPICKUPҰCup,true,0,0,1,0,0,0,2,2,2ҰDISSOLVEOUTҰ#000000,0ҰCURSORҰfalseҰARROWACTIVEҰtrue"),
+			var p = View(new[] { Obj(1, "BUTTON", "Go"), Obj(1, "OBJECT", "Box"), Obj(1, "OBJECT", "Cup"), Obj(1, "OBJECT", "Mug") },
+				new[] { Row("SAME,n,0", "SHOW", "Go,"), Row("SAME,n,0", "SHOW", "Box,"), Row("SAME,n,0", "SHOW", "Cup,"), Row("SAME,n,0", "SHOW", "Mug,"),
+					Row("SAME,n,0", "BUTTONCLICKFUNC", "GoҰOBJECTMOVEҰBox→0,0,5→POS→1000ҰOBJECTMOVEҰBox→0,90,0→ROT→0ҰSETCOLORҰBox,#ff0000ҰMAKELIGHTҰPOINT,Lamp,#00ff00,5,2,0,1,0,0,0,0ҰPICKUPҰCup,true,0,0,1,0,0,0,2,2,2ҰPICKUPҰMug,true,0,0,1,0,0,0,2,2,2ҰDISSOLVEOUTҰ#000000,0ҰCURSORҰfalseҰARROWACTIVEҰtrue"),
 					Row("SAME,n,0", "BUTTONESCAPEFUNC", "GoҰPUTDOWNҰALL") },
 				new[] { Var("n", "0") });
 			p.Do("gaze CPU/OBJBundle/Go");
@@ -409,6 +409,18 @@ namespace Games.Tests
 
 			p.Do("gaze CPU/OBJBundle/Box");
 			Assert.Equal(1, SceneTable.Lookup("CPU/OBJBundle/Cup").transform.localScale.x, 3);
+			Assert.Equal(1, SceneTable.Lookup("CPU/OBJBundle/Mug").transform.localScale.x, 3);
+		}
+
+		[Fact]
+		public void SlideReset_RunsTheSlideAgain()
+		{
+			var p = View(new[] { Obj(1, "BUTTON", "Go"), Obj(1, "OBJECT", "A") },
+				new[] { Row("SAME,n,0", "SHOW", "Go,"), Row("SAME,n,0", "SHOW", "A,"), Row("SAME,n,0", "BUTTONCLICKFUNC", "GoҰHIDEҰA,ҰSLIDERESETҰ") },
+				new[] { Var("n", "0") });
+			p.Do("click CPU/OBJBundle/Go");
+			p.Do("wait 1");
+			Assert.True(Active("A") && Active("Go"));
 		}
 	}
 }

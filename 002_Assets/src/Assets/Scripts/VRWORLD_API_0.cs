@@ -777,19 +777,30 @@ public class VRWORLD_API_0 : MonoBehaviour
 
     void TimeAction()
     {
-        if (ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][waitTimeNum - 1], "TRUE_FUNCTION").Equals("SLIDEMOVE"))
+        if (ReadData_value(TimedTriggerIndex(waitTimeNum - 1), "TRUE_FUNCTION").Equals("SLIDEMOVE"))
         {
-            FUNCTIONACTION("SLIDEMOVE", ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][waitTimeNum - 1], "op"));
+            FUNCTIONACTION("SLIDEMOVE", ReadData_value(TimedTriggerIndex(waitTimeNum - 1), "op"));
         }
-        else if (ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][waitTimeNum - 1], "FALSE_FUNCTION").Equals("SLIDEMOVE"))
+        else if (ReadData_value(TimedTriggerIndex(waitTimeNum - 1), "FALSE_FUNCTION").Equals("SLIDEMOVE"))
         {
-            FUNCTIONACTION("SLIDEMOVE", ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][waitTimeNum - 1], "nop"));
+            FUNCTIONACTION("SLIDEMOVE", ReadData_value(TimedTriggerIndex(waitTimeNum - 1), "nop"));
         }
         else
         {
-            FUNCTIONACTION(ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][waitTimeNum - 1], "TRUE_FUNCTION"), ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][waitTimeNum - 1], "op"));
-            FUNCTIONACTION(ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][prevWaitTimeNum - 1], "FALSE_FUNCTION"), ReadData_value(DataOrder[Viewer_ObjectControl.currentSlideNum][prevWaitTimeNum - 1], "nop"));
+            FUNCTIONACTION(ReadData_value(TimedTriggerIndex(waitTimeNum - 1), "TRUE_FUNCTION"), ReadData_value(TimedTriggerIndex(waitTimeNum - 1), "op"));
+            FUNCTIONACTION(ReadData_value(TimedTriggerIndex(prevWaitTimeNum - 1), "FALSE_FUNCTION"), ReadData_value(TimedTriggerIndex(prevWaitTimeNum - 1), "nop"));
         }
+    }
+
+    private int TimedTriggerIndex(int n)
+    {
+        List<int> order = DataOrder[Viewer_ObjectControl.currentSlideNum];
+        for (int i = 0; i < order.Count; i++)
+        {
+            if (ReadData_value(order[i], "IF").Contains("TIME") && n-- == 0)
+                return order[i];
+        }
+        return -1;
     }
     public void ObjectAllOff()
     {
@@ -928,6 +939,7 @@ public class VRWORLD_API_0 : MonoBehaviour
                     break;
                 case "SLIDERESET":
                     StartCoroutine(SlideInitialization(Viewer_ObjectControl.currentSlideNum, Viewer_ObjectControl.currentType, Viewer_ObjectControl.currentTexture));
+                    soundDownloadFinishCheck = false;
                     break;
                 case "VIDEOPLAY":
                     GameObject gameObject = OBJECTNULLCHECK(op.Split(',')[0]);
@@ -1172,8 +1184,9 @@ public class VRWORLD_API_0 : MonoBehaviour
                     {
                         pickTransform.parent = Viewer_ObjectControl.OBJParent;
                     }
-                    if (args2[2].Equals("RANDOM"))
+                    if (args2[2].Contains("RANDOM"))
                     {
+                        args2[2] = args2[2].Replace("RANDOM", string.Empty);
                         pickTransform.localPosition = new Vector3(UnityEngine.Random.Range(float.Parse(args2[2].Split('/')[0]), float.Parse(args2[2].Split('/')[1]))
                                                         , UnityEngine.Random.Range(float.Parse(args2[3].Split('/')[0]), float.Parse(args2[3].Split('/')[1]))
                                                         , UnityEngine.Random.Range(float.Parse(args2[4].Split('/')[0]), float.Parse(args2[4].Split('/')[1])));
@@ -1194,7 +1207,7 @@ public class VRWORLD_API_0 : MonoBehaviour
                     string[] args3 = op.Split(',');
                     if (args3[0].Equals("ALL"))
                     {
-                        for (int i = 0; i < Viewer_ObjectControl.OBJParent_Head.childCount; i++)
+                        for (int i = Viewer_ObjectControl.OBJParent_Head.childCount - 1; i >= 0; i--)
                         {
                             Transform child = Viewer_ObjectControl.OBJParent_Head.GetChild(i);
                             if (!child.name.Contains("-Stay"))
@@ -1311,7 +1324,7 @@ public class VRWORLD_API_0 : MonoBehaviour
     }
     void delay_zalsavelAnim_light()
     {
-        Viewer_ObjectControl.OBJParent_Head.FindChild("LIGHT").GetChild(0).GetComponent<Animator>().SetBool("move", false);
+        Viewer_ObjectControl.OBJParent_Head.FindChild("LIGHT-Stay").GetChild(0).GetComponent<Animator>().SetBool("move", false);
     }
     void delay_zalsavelAnim_shelvesOpen()
     {
@@ -1975,7 +1988,7 @@ public class VRWORLD_API_0 : MonoBehaviour
     IEnumerator OBJMOVE(Transform OBJ1, Vector3 OBJ2, float moveTime)
     {
         Vector3 EndPos = OBJ2;
-        Vector3 StartPos = OBJ1.position;
+        Vector3 StartPos = OBJ1.localPosition;
         float currentTime = 0;
         float speed = 1 / moveTime;
 
@@ -1989,13 +2002,13 @@ public class VRWORLD_API_0 : MonoBehaviour
         while (true)
         {
             currentTime += Time.fixedDeltaTime;
-            OBJ1.position = StartPos - ((StartPos - EndPos) * currentTime * speed);
+            OBJ1.localPosition = StartPos - ((StartPos - EndPos) * currentTime * speed);
 
-            if ((EndPos.x - OBJ1.position.x) * distanceX < 0 ||
-                (EndPos.y - OBJ1.position.y) * distanceY < 0 ||
-                (EndPos.z - OBJ1.position.z) * distanceZ < 0)
+            if ((EndPos.x - OBJ1.localPosition.x) * distanceX < 0 ||
+                (EndPos.y - OBJ1.localPosition.y) * distanceY < 0 ||
+                (EndPos.z - OBJ1.localPosition.z) * distanceZ < 0)
             {
-                OBJ1.position = EndPos;
+                OBJ1.localPosition = EndPos;
                 break;
             }
 
@@ -2006,7 +2019,7 @@ public class VRWORLD_API_0 : MonoBehaviour
     IEnumerator OBJROT(Transform OBJ1, Vector3 OBJ2, float moveTime)
     {
         Vector3 EndRot = OBJ2;
-        Vector3 StartRot = OBJ1.eulerAngles;
+        Vector3 StartRot = OBJ1.localEulerAngles;
         float currentTime = 0;
         float speed = 1 / moveTime;
         float distanceX = EndRot.x - StartRot.x;
@@ -2021,12 +2034,12 @@ public class VRWORLD_API_0 : MonoBehaviour
         {
             currentTime += Time.fixedDeltaTime;
             Rot = StartRot - ((StartRot - EndRot) * currentTime * speed);
-            OBJ1.eulerAngles = Rot;
+            OBJ1.localEulerAngles = Rot;
             if ((EndRot.x - Rot.x) * distanceX < 0 ||
                 (EndRot.y - Rot.y) * distanceY < 0 ||
                 (EndRot.z - Rot.z) * distanceZ < 0)
             {
-                OBJ1.eulerAngles = EndRot;
+                OBJ1.localEulerAngles = EndRot;
                 break;
             }
 
