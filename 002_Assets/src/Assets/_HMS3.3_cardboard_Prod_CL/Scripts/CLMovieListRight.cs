@@ -33,6 +33,7 @@ public class CLMovieListRight : MonoBehaviour
 		scaleTimes = 1.2f;
 		
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;
