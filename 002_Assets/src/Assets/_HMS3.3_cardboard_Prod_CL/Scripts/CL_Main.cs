@@ -40,6 +40,7 @@ public class CL_Main : MonoBehaviour
 		scaleTimes = 1.2f;
 		
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;
