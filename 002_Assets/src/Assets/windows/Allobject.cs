@@ -79,7 +79,7 @@ public class Allobject : MonoBehaviour {
 		}
 		
 		nowSeeOrientX = cardboardHead.transform.eulerAngles.x;
-		if(nowSeeOrientX - pastSeeOrientX > 0 || (nowSeeOrientX - pastSeeOrientX < -300.0f && !okDown)){
+		if((nowSeeOrientX - pastSeeOrientX > 0 && nowSeeOrientX - pastSeeOrientX < 300.0f) || (nowSeeOrientX - pastSeeOrientX < -300.0f && !okDown)){
 			goUP = false;
 			if(goDown){
 				if(nowSeeOrientX - pastSeeOrientX > 0){tempSeeOrientX += (nowSeeOrientX - pastSeeOrientX);}
@@ -94,7 +94,7 @@ public class Allobject : MonoBehaviour {
 			}
 			goDown = true;
 			
-		}else if(nowSeeOrientX - pastSeeOrientX < 0 || (nowSeeOrientX - pastSeeOrientX > 300.0f && !okUP)){
+		}else if((nowSeeOrientX - pastSeeOrientX < 0 && nowSeeOrientX - pastSeeOrientX > -300.0f) || (nowSeeOrientX - pastSeeOrientX > 300.0f && !okUP)){
 			goDown = false;
 			if(goUP){
 				if(nowSeeOrientX - pastSeeOrientX < 0){tempSeeOrientX += (pastSeeOrientX - nowSeeOrientX);}
