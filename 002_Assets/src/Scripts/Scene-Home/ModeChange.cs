@@ -466,7 +466,7 @@ public class ModeChange : MonoBehaviour {
     {
         if (Load.LoadBool("isGearVR"))
         {
-            VRCamera.transform.FindChild("OVRPlayerController").rotation = new Quaternion(0, 0, 0, 0);
+            VRCamera.transform.FindChild("OVRPlayerController").rotation = Quaternion.identity;
         }
         else
         {
