@@ -21,6 +21,14 @@ public class FadeInOut : MonoBehaviour
     //한개의 오브젝트를 Fade in
     public void FadeIn(GameObject _gameObject, float fadeSpeed)
     {
+        if (IsInvoking("FadeInInvRpt_one"))
+        {
+            CancelInvoke("FadeInInvRpt_one");
+
+            if (gameObj != null)
+                gameObj.GetComponent<CanvasGroup>().alpha = 1f;
+        }
+
         gameObj = _gameObject;
         gameObj.SetActive(true);
         InvokeRepeating("FadeInInvRpt_one", 0, fadeSpeed);
@@ -226,7 +234,7 @@ public class FadeInOut : MonoBehaviour
         fadeInObj.GetComponent<CanvasGroup>().alpha += increaseAlphaValue;
 
         if (fadeOutObj.GetComponent<CanvasGroup>().alpha <= 0.01f
-            && fadeInObj.GetComponent<CanvasGroup>().alpha >= 0.09f)
+            && fadeInObj.GetComponent<CanvasGroup>().alpha >= 0.99f)
         {
             CancelInvoke("CrossDissolveInvRpt");
 
@@ -256,6 +264,7 @@ public class FadeInOut : MonoBehaviour
 
         gameObj_afterSetActive.GetComponent<CanvasGroup>().alpha = 1;
 
+        CancelInvoke("FadeOutAfterSetActiveInvRpt_one");
         InvokeRepeating("FadeOutAfterSetActiveInvRpt_one", pauseTime, fadeSpeed);
     }
 
