@@ -271,7 +271,7 @@ public class VRKeyBoard_Ctrl : MonoBehaviour {
 			{
 				if( DevideJaso(MergeJaso(key, string.Empty, string.Empty)).isHangul.Equals("H") )
 				{
-					switch( this.prevJongSung )
+					switch( this.keyValue[2].Equals(this.prevJongSung) ? this.prevJongSung : string.Empty )
 					{
 					case "ㄱ":
 						if( key.Equals("ㅅ") )	{	this.keyValue[2] = "ㄳ";	}
@@ -379,6 +379,15 @@ public class VRKeyBoard_Ctrl : MonoBehaviour {
 							this.keyCombination = MergeJaso(this.keyValue[0], this.keyValue[1], string.Empty).ToString();
 
 						if( DevideJaso(MergeJaso(key, string.Empty, string.Empty)).isHangul.Equals("H")
+						   && this.keyNum >= 2 && HTable_JongSung.IndexOf(key) < 0 )
+						{
+							this.keyCombinations += this.keyCombination;
+							this.keyCombination = key;
+							this.keyValue[0] = key;
+							this.keyValue[1] = this.keyValue[2] = string.Empty;
+							this.keyNum = 0;
+						}
+						else if( DevideJaso(MergeJaso(key, string.Empty, string.Empty)).isHangul.Equals("H")
 						   && this.keyNum >= 2 )	// 종성으로 넘어가야함 (ㅗㅏ는 제외 => 하나의 모음임)
 						{
 							this.keyCombination = MergeJaso(this.keyValue[0], this.keyValue[1], this.keyValue[2]).ToString();
@@ -411,8 +420,8 @@ public class VRKeyBoard_Ctrl : MonoBehaviour {
 								else
 								{
 									this.keyNum = -1;
-									this.keyCombinations += MergeJaso(this.keyValue[0], this.keyValue[1], string.Empty).ToString();
-									this.keyCombination = key;
+									this.keyCombinations += MergeJaso(this.keyValue[0], this.keyValue[1], string.Empty).ToString() + key;
+									this.keyCombination = string.Empty;
 									this.keyValue[0] = this.keyValue[1] = this.keyValue[2] = string.Empty;
 								}
 							}
@@ -439,10 +448,16 @@ public class VRKeyBoard_Ctrl : MonoBehaviour {
 								else
 								{
 									this.keyNum = -1;
-									this.keyCombinations += MergeJaso(this.keyValue[0], this.keyValue[1], string.Empty).ToString();
-									this.keyCombination = key;
+									this.keyCombinations += MergeJaso(this.keyValue[0], this.keyValue[1], string.Empty).ToString() + key;
+									this.keyCombination = string.Empty;
 									this.keyValue[0] = this.keyValue[1] = this.keyValue[2] = string.Empty;
 								}
+							}
+							else if( this.keyValue[1].Equals("ㅡ") && key.Equals("ㅣ") )
+							{
+								this.keyValue[1] = "ㅢ";
+								this.keyCombination = MergeJaso(this.keyValue[0], this.keyValue[1], string.Empty).ToString();
+								this.keyNum--;
 							}
 							else
 							{
