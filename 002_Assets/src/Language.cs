@@ -40,6 +40,7 @@ public class Language : MonoBehaviour {
 		
 		// set texture opacity
 		this.buttonScale = transform.localScale;
+		this.tempScale = this.buttonScale;
 		this.rend = GetComponent<Renderer>();
 		this.rend .enabled = true;
 		this.tempColor = rend.material.color;

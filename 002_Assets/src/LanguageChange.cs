@@ -58,6 +58,7 @@ public class LanguageChange : MonoBehaviour {
 		this.tempColor = rend.material.color;
 
 		this.buttonScale = this.transform.localScale;
+		this.tempScale = this.buttonScale;
 
 
 		if (GData.MyLanguage == LanguageCode) {

@@ -45,6 +45,7 @@ public class MonoView : MonoBehaviour {
 		this.isChanged = false;
 
 		this.buttonScale = transform.localScale;
+		this.tempScale = this.buttonScale;
 		this.rend = GetComponent<Renderer>();
 		this.rend .enabled = true;
 

@@ -43,6 +43,7 @@ public class SettingBack : MonoBehaviour {
 		this.isLookButton = false;
 
 		this.buttonScale = transform.localScale;
+		this.tempScale = this.buttonScale;
 		this.rend = GetComponent<Renderer>();
 		this.rend .enabled = true;
 

@@ -25,6 +25,7 @@ public class CLFileListRight : MonoBehaviour
 		void Start ()
 		{
 				buttonScale = transform.localScale;
+				tempScale = buttonScale;
 				rend = GetComponent<Renderer> (); 
 				rend.enabled = true;     
 				tempColor = rend.material.color;

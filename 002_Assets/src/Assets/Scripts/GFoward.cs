@@ -42,6 +42,7 @@ public class GFoward : MonoBehaviour {
 		scaleTimes = 1.2f;
 		
 		buttonScale = gameObject.transform.localScale;
+		tempScale = buttonScale;
 
 		rend = GetComponent<Renderer> ();
 		rend.enabled = true;

@@ -32,6 +32,7 @@ public class VMute : MonoBehaviour {
 		fadeOutTime = 0.15f;
 		scaleTimes = 1.2f;
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

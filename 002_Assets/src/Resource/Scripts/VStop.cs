@@ -31,6 +31,7 @@ public class VStop : MonoBehaviour
 		fadeOutTime = 0.15f;
 		scaleTimes = 1.2f;
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer> ();
 		rend.enabled = true;
 		tempColor = rend.material.color;

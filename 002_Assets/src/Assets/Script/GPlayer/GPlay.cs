@@ -24,6 +24,7 @@ public class GPlay : MonoBehaviour
         scaleTimes = 1.2f;
 
         buttonScale = transform.localScale;
+        tempScale = buttonScale;
 
         rend = GetComponent<Renderer>();
         rend.enabled = true;

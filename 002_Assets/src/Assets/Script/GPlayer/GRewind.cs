@@ -23,6 +23,7 @@ public class GRewind : MonoBehaviour
         scaleTimes = 1.2f;
 
         buttonScale = transform.localScale;
+        tempScale = buttonScale;
 
         rend = GetComponent<Renderer>();
         rend.enabled = true;

@@ -32,6 +32,7 @@ public class HomeButton3 : MonoBehaviour
         fadeOutTime = 0.15f;
         scaleTimes = 1.1f;
         buttonScale = this.transform.localScale;
+        tempScale = buttonScale;
 
         rend = GetComponent<Renderer>();
         rend.enabled = true;

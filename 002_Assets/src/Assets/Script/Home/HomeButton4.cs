@@ -31,6 +31,7 @@ public class HomeButton4 : MonoBehaviour
         fadeOutTime = 0.15f;
         scaleTimes = 1.1f;
         buttonScale = this.transform.localScale;
+        tempScale = buttonScale;
 
         rend = GetComponent<Renderer>();
         rend.enabled = true;

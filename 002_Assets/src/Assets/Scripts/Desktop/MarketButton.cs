@@ -41,6 +41,7 @@ public class MarketButton : MonoBehaviour {
 		scaleTimes = 1.1f;
 
 		buttonScale = this.transform.localScale;
+		tempScale = buttonScale;
 
 		rend = GetComponent<Renderer> ();
 		rend.enabled = true;

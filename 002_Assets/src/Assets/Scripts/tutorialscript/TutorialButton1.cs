@@ -33,6 +33,7 @@ public class TutorialButton1 : MonoBehaviour {
 		fadeOutTime = 0.15f;
 		
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

@@ -28,6 +28,7 @@ public class VolumeSetting : MonoBehaviour {
 		scaleTimes = 1.2f;
 		
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

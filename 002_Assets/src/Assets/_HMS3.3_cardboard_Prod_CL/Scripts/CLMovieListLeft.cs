@@ -35,6 +35,7 @@ public class CLMovieListLeft : MonoBehaviour
 		scaleTimes = 1.2f;
 		
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

@@ -39,6 +39,7 @@ public class MovieListButton : MonoBehaviour
 		scaleTimes = 1f;
 		
 		buttonScale = transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

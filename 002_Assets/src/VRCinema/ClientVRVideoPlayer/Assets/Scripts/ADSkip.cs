@@ -30,6 +30,7 @@ public class ADSkip : MonoBehaviour {
 		scaleTimes = 1f;
 
 		buttonScale = this.transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

@@ -34,6 +34,7 @@ public class SeeReset : MonoBehaviour {
 		scaleTimes = 1.2f;
 		
 		buttonScale = this.transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;

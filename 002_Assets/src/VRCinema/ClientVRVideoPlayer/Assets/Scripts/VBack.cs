@@ -33,6 +33,7 @@ public class VBack : MonoBehaviour {
 		scaleTimes = 1.2f;
 
 		buttonScale = this.transform.localScale;
+		tempScale = buttonScale;
 		rend = GetComponent<Renderer>();
 		rend.enabled = true;
 		tempColor = rend.material.color;
