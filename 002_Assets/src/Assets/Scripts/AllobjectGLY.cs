@@ -115,7 +115,7 @@ public class AllobjectGLY : MonoBehaviour {
         //現在の向きを取得
         nowSeeOrientX = cardboardHead.transform.eulerAngles.x;
         //上下を見る
-        if ((nowSeeOrientX - pastSeeOrientX > 0f) || (nowSeeOrientX - pastSeeOrientX < -300f && !okDown)) {
+        if ((nowSeeOrientX - pastSeeOrientX > 0f && nowSeeOrientX - pastSeeOrientX < 300f) || (nowSeeOrientX - pastSeeOrientX < -300f && !okDown)) {
             goUP = false;
             if (goDown) {
                 if (nowSeeOrientX - pastSeeOrientX > 0)
@@ -131,7 +131,7 @@ public class AllobjectGLY : MonoBehaviour {
                 tempSeeOrientX = 0;
             }
             goDown = true;
-        } else if ((nowSeeOrientX - pastSeeOrientX < 0f) || (nowSeeOrientX - pastSeeOrientX > 300f && !okUP)) {
+        } else if ((nowSeeOrientX - pastSeeOrientX < 0f && nowSeeOrientX - pastSeeOrientX > -300f) || (nowSeeOrientX - pastSeeOrientX > 300f && !okUP)) {
             goDown = false;
             if (goUP) {
                 if (nowSeeOrientX - pastSeeOrientX < 0)

@@ -93,7 +93,7 @@ public class AllobjectAlvaLin : MonoBehaviour
 				nowSeeOrientX = cardboardHead.transform.eulerAngles.x;
 		
 				//UI 일반적인 움직임.
-				if (((nowSeeOrientX - pastSeeOrientX) > 0) || ((nowSeeOrientX - pastSeeOrientX) < -300 && okDown == false)) {
+				if (((nowSeeOrientX - pastSeeOrientX) > 0 && (nowSeeOrientX - pastSeeOrientX) < 300) || ((nowSeeOrientX - pastSeeOrientX) < -300 && okDown == false)) {
 			
 
 						goUP = false;
@@ -125,7 +125,7 @@ public class AllobjectAlvaLin : MonoBehaviour
 
 						goDown = true;
 
-				} else if (((nowSeeOrientX - pastSeeOrientX) < 0) || ((nowSeeOrientX - pastSeeOrientX) > 300 && okUP == false)) {
+				} else if (((nowSeeOrientX - pastSeeOrientX) < 0 && (nowSeeOrientX - pastSeeOrientX) > -300) || ((nowSeeOrientX - pastSeeOrientX) > 300 && okUP == false)) {
 			
 						goDown = false;
 			

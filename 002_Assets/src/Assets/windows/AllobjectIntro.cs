@@ -67,7 +67,7 @@ public class AllobjectIntro : MonoBehaviour {
 		}
 		
 		nowSeeOrientX = cardboardHead.transform.eulerAngles.x;
-		if(nowSeeOrientX - pastSeeOrientX > 0 || (nowSeeOrientX - pastSeeOrientX < -300.0f && !okDown)){
+		if((nowSeeOrientX - pastSeeOrientX > 0 && nowSeeOrientX - pastSeeOrientX < 300.0f) || (nowSeeOrientX - pastSeeOrientX < -300.0f && !okDown)){
 			goUP = false;
 			if(goDown){
 				if(nowSeeOrientX - pastSeeOrientX > 0){tempSeeOrientX += (nowSeeOrientX - pastSeeOrientX);}
@@ -82,7 +82,7 @@ public class AllobjectIntro : MonoBehaviour {
 			}
 			goDown = true;
 			
-		}else if(nowSeeOrientX - pastSeeOrientX < 0 || (nowSeeOrientX - pastSeeOrientX > 300.0f && !okUP)){
+		}else if((nowSeeOrientX - pastSeeOrientX < 0 && nowSeeOrientX - pastSeeOrientX > -300.0f) || (nowSeeOrientX - pastSeeOrientX > 300.0f && !okUP)){
 			goDown = false;
 			if(goUP){
 				if(nowSeeOrientX - pastSeeOrientX < 0){tempSeeOrientX += (pastSeeOrientX - nowSeeOrientX);}

@@ -76,7 +76,7 @@ public class AllobjectTM : MonoBehaviour {
 		
 		nowSeeOrientX = cardboardHead.transform.eulerAngles.x;
 		
-		if ((nowSeeOrientX - pastSeeOrientX) > 0 || ((nowSeeOrientX - pastSeeOrientX) < -300 && 
+		if (((nowSeeOrientX - pastSeeOrientX) > 0 && (nowSeeOrientX - pastSeeOrientX) < 300) || ((nowSeeOrientX - pastSeeOrientX) < -300 && 
 		    !okDown)) {
             //downMove
 			goUP = false;
@@ -95,7 +95,7 @@ public class AllobjectTM : MonoBehaviour {
 			}
 			goDown = true;
 		}
-        else if ((nowSeeOrientX - pastSeeOrientX) < 0 || ((nowSeeOrientX - pastSeeOrientX) > 300 && 
+        else if (((nowSeeOrientX - pastSeeOrientX) < 0 && (nowSeeOrientX - pastSeeOrientX) > -300) || ((nowSeeOrientX - pastSeeOrientX) > 300 && 
 		          !okUP)) {
             //upMove
 			goDown = false;

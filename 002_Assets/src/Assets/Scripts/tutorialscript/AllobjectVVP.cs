@@ -138,7 +138,7 @@ public class AllobjectVVP : MonoBehaviour {
 		
 		nowSeeOrientX = cardboardHead.transform.eulerAngles.x;
 		
-		if ((nowSeeOrientX - pastSeeOrientX) > 0 || ((nowSeeOrientX - pastSeeOrientX) < -300 && 
+		if (((nowSeeOrientX - pastSeeOrientX) > 0 && (nowSeeOrientX - pastSeeOrientX) < 300) || ((nowSeeOrientX - pastSeeOrientX) < -300 && 
 		    !okDown)) {
             //downMove
 			goUP = false;
@@ -157,7 +157,7 @@ public class AllobjectVVP : MonoBehaviour {
 			}
 			goDown = true;
 		}
-        else if ((nowSeeOrientX - pastSeeOrientX) < 0 || ((nowSeeOrientX - pastSeeOrientX) > 300 && 
+        else if (((nowSeeOrientX - pastSeeOrientX) < 0 && (nowSeeOrientX - pastSeeOrientX) > -300) || ((nowSeeOrientX - pastSeeOrientX) > 300 && 
 		          !okUP)) {
             //upMove
 			goDown = false;

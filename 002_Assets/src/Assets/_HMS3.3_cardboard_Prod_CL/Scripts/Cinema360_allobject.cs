@@ -92,7 +92,7 @@ public class AllobjectCinema : MonoBehaviour
 		//find Direction way for nod nod action
 		nowSeeOrientX = cardboardHead.transform.eulerAngles.x; 
 		
-		if(nowSeeOrientX - pastSeeOrientX > 0f || (nowSeeOrientX - pastSeeOrientX < -300f) && okDown == false){
+		if((nowSeeOrientX - pastSeeOrientX > 0f && nowSeeOrientX - pastSeeOrientX < 300f) || (nowSeeOrientX - pastSeeOrientX < -300f) && okDown == false){
 			goUP = false;
 			
 			if(goDown == true){
@@ -109,7 +109,7 @@ public class AllobjectCinema : MonoBehaviour
 				tempSeeOrientX = 0;
 			}	
 			goDown = true;
-		}else if(nowSeeOrientX - pastSeeOrientX < 0f || (nowSeeOrientX - pastSeeOrientX > 300f) && okUP == false){
+		}else if((nowSeeOrientX - pastSeeOrientX < 0f && nowSeeOrientX - pastSeeOrientX > -300f) || (nowSeeOrientX - pastSeeOrientX > 300f) && okUP == false){
 			goDown = false;
 			
 			if(goUP == true){
