@@ -85,5 +85,6 @@ public class Touchpad : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 		pick		= false;
 		isPicked	= false;
 		axis		= Vector2.zero;
+		prAxis		= Vector2.zero;
 	}
 }
