@@ -431,6 +431,11 @@ public class ContentsDetails : MonoBehaviour {
 		if (www.error != null ){ 
 			loadingImgCtrl.CancelRotating();
 			Debug.Log("[Error] " + www.error);
+			if(searchPanel.activeSelf){
+				EnableBoxCollider2D(searchPanel);
+			}else{
+				EnableBoxCollider2D(mainPanel);
+			}
 			return;
 		}
 		
