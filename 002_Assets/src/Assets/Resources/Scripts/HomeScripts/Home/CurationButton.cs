@@ -102,7 +102,8 @@ public class CurationButton : MonoBehaviour {
 
 		JSONNode data_ad = JSON.Parse(wwwad.data);
 
-		GData.ADVURL = (string)data_ad[0]["ad_url"];
+		if(data_ad != null)
+			GData.ADVURL = (string)data_ad[0]["ad_url"];
 		GData.whereAreYouCuration = Application.loadedLevelName;
 
 		if(this.myListDirection == "L")

@@ -44,7 +44,7 @@ public class CurationJSON : MonoBehaviour {
 			
 			for(int i=0;i<9;i++)
 			{
-				LeftName[i] = (string)datac_left[i]["title_"+GData.MyLanguage];
+				LeftName[i] = (string)datac_left[i]["title_"+GData.MyLanguage] ?? (string)datac_left[i]["title_en"];
 				LeftWhere[i] = (string)datac_left[i]["bigop"];
 				LeftURL[i] = (string)datac_left[i]["video_url"];
 
@@ -54,7 +54,7 @@ public class CurationJSON : MonoBehaviour {
 					GameObject.Find ("lad"+i).GetComponent<SpriteRenderer>().sprite = image;
 				}
 				
-				string titletmp = (string)datac_left[i]["title_"+GData.MyLanguage];
+				string titletmp = (string)datac_left[i]["title_"+GData.MyLanguage] ?? (string)datac_left[i]["title_en"];
 				GameObject.Find ("lovt"+i).GetComponent<TextMesh>().text = CutName (titletmp.Replace("\\n"," "));
 			}
 			
@@ -75,7 +75,7 @@ public class CurationJSON : MonoBehaviour {
 			
 			for(int i=0;i<9;i++)
 			{
-				RightName[i] = (string)datac_right[i]["title_"+GData.MyLanguage];
+				RightName[i] = (string)datac_right[i]["title_"+GData.MyLanguage] ?? (string)datac_right[i]["title_en"];
 				RightWhere[i] = (string)datac_right[i]["bigop"];
 				RightURL[i] = (string)datac_right[i]["video_url"];
 
@@ -85,7 +85,7 @@ public class CurationJSON : MonoBehaviour {
 					GameObject.Find ("rad"+i).GetComponent<SpriteRenderer>().sprite = image;
 				}
 
-				string titletmp = (string)datac_right[i]["title_"+GData.MyLanguage];
+				string titletmp = (string)datac_right[i]["title_"+GData.MyLanguage] ?? (string)datac_right[i]["title_en"];
 				GameObject.Find ("rovt"+i).GetComponent<TextMesh>().text = CutName (titletmp.Replace("\\n"," "));
 			}
 			
