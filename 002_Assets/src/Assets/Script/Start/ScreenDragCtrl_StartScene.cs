@@ -16,6 +16,8 @@ public class ScreenDragCtrl_StartScene : MonoBehaviour {
 
     public float xAngTemp;
     public float yAngTemp;
+
+    private int dragFingerId = -1;
 	
 
     void Start()
@@ -35,8 +37,9 @@ public class ScreenDragCtrl_StartScene : MonoBehaviour {
         
         if (Input.touchCount > 0)
         {
-            if (Input.GetTouch(0).phase == TouchPhase.Began)
+            if (Input.GetTouch(0).phase == TouchPhase.Began || Input.GetTouch(0).fingerId != dragFingerId)
             {
+                dragFingerId = Input.GetTouch(0).fingerId;
                 firstPos = Input.mousePosition;
 
                 xAngTemp = xAng;
@@ -67,6 +70,10 @@ public class ScreenDragCtrl_StartScene : MonoBehaviour {
                 objectToRotateP.transform.localRotation = Quaternion.Euler(yAng, 0, 0);
                 objectToRotateC.transform.localRotation = Quaternion.Euler(0, -xAng, 0);
             }
+        }
+        else
+        {
+            dragFingerId = -1;
         }
 #endif
     }
