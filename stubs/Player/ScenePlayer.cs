@@ -1,5 +1,5 @@
 // The Unity player stand-in: loads a scene from the scene table and plays it on virtual time, taking the
-// commands of DESIGN.md (show, click, type, drag, up, touch, gaze, magnet, key, wait, frames, scene, quit), scroll (a list to its end) and the head's nod and turn.
+// commands the README lists (show, click, type, drag, up, touch, gaze, magnet, key, wait, frames, scene, quit), scroll (a list to its end) and the head's nod and turn.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

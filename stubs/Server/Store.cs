@@ -1,6 +1,6 @@
 // Stand-in for the VR WORLD app's web server (and the older CL app's /app and /vrw pages):
 // the store behind every page, seeded from data.json, with the rules each page applies.
-// Replies use the exact strings the app's callers test (see /work/shared/ref/server-api.md).
+// Replies use the exact strings the app's callers test.
 using System.Globalization;
 using System.Text;
 using System.Text.Encodings.Web;

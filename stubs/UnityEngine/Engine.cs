@@ -1,6 +1,6 @@
 // Stand-in for the Unity player loop, on virtual time: object lifetime (Awake, OnEnable, Start, Update, LateUpdate,
 // FixedUpdate, OnDisable, OnDestroy), coroutines, Invoke, SendMessage, Instantiate, Destroy, scene loading, and the
-// scene stand-in that fills a scene's serialized fields with blank objects (DESIGN.md). Not part of Unity's API.
+// scene stand-in that fills a scene's serialized fields with blank objects. Not part of Unity's API.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -177,7 +177,7 @@ namespace UnityEngine
 		}
 
 		// ---------- the scene stand-in ----------
-		/// <summary>Fills the null serialized fields of a scene behaviour as the scene would (DESIGN.md).</summary>
+		/// <summary>Fills the null serialized fields of a scene behaviour as the scene would.</summary>
 		public static void Fill(MonoBehaviour mb)
 		{
 			if (mb.GetType().Assembly == typeof(Engine).Assembly) return;

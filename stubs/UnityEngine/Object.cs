@@ -39,7 +39,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool active = true;
-		// blank: a scene or prefab object whose content is unknown (see DESIGN.md); sceneMade: not made by the code
+		// blank: a scene or prefab object whose content is unknown; sceneMade: not made by the code
 		internal bool blank, sceneMade, isPrefab;
 		Transform trans;
 		public string tag = "Untagged";

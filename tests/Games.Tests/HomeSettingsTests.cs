@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Games.Tests
 {
-	/// <summary>VR WORLD Home-Scene, account and settings side (issue 8): each job from the app's start (login, then
+	/// <summary>VR WORLD Home-Scene, account and settings side: each job from the app's start (login, then
 	/// Home-Scene) on typed input, against the server stand-in.</summary>
 	public class HomeSettingsTests
 	{
@@ -40,7 +40,7 @@ namespace Games.Tests
 			Do(p, "click " + C + "MainPanel/SettingsButton", "wait 1", "click " + C + "SettingsPanel/" + button, "wait 1");
 		}
 
-		// ---------- VW-MYINFO ----------
+		// ---------- my info ----------
 		[Fact]
 		public void MyInfo_ShowsMemberData_PhoneAndJobEditsAreSavedAndShownAgain()
 		{
@@ -72,7 +72,7 @@ namespace Games.Tests
 			Assert.Equal("Business, Office, Finance", Text(C + "MyInfoPanel/Job_Button/Job_ButtonText"));
 		}
 
-		// ---------- VW-CHANGEPW (in VR mode, by gaze) ----------
+		// ---------- change password (in VR mode, by gaze) ----------
 		[Fact]
 		public void ChangePassword_OldOneChecked_NewOneNeededToLogIn_EvenAfterTheNextMyInfoSave()
 		{
@@ -95,7 +95,7 @@ namespace Games.Tests
 			Assert.Contains("성공", Post("member_login.php", "email", Email, "password", "new5678"));
 		}
 
-		// ---------- VW-DELACCOUNT (the dialog answered by gaze) ----------
+		// ---------- delete account (the dialog answered by gaze) ----------
 		[Fact]
 		public void DeleteAccount_ReasonPasswordDialog_KeysAndFoldersGo_StartSceneLoads_LoginFails()
 		{
@@ -126,7 +126,7 @@ namespace Games.Tests
 			Assert.Contains("없는 계정", Post("member_login.php", "email", Email, "password", Password));
 		}
 
-		// ---------- VW-CARD ----------
+		// ---------- card ----------
 		[Fact]
 		public void Card_BrandFromCheck_TokenRefusedByBilling_NothingSaved_BetaMemberBlocked()
 		{
@@ -148,7 +148,7 @@ namespace Games.Tests
 			Assert.False(Active(k.TrimEnd('/')));
 		}
 
-		// ---------- VW-PURCHASES, VW-RECEIPT ----------
+		// ---------- purchases, receipt ----------
 		[Fact]
 		public void Purchases_EmptyListSaysSo_ThenTheLogsRowsShow_ReceiptByGazeShowsItsMessage()
 		{
@@ -171,7 +171,7 @@ namespace Games.Tests
 			Assert.Equal("Check the email that's just sent.", VRToast());
 		}
 
-		// ---------- VW-APPSETTINGS ----------
+		// ---------- app settings ----------
 		[Fact]
 		public void AppSettings_EachChoiceSaved_AndShownWhenTheSceneOpensAgain()
 		{
@@ -206,7 +206,7 @@ namespace Games.Tests
 			Assert.Equal("true", OneSignal.tags["pushoption"]);
 		}
 
-		// ---------- VW-LOGOUT ----------
+		// ---------- log out ----------
 		[Fact]
 		public void LogOut_DialogThenKeysDeleted_StartSceneLoads()
 		{
@@ -226,7 +226,7 @@ namespace Games.Tests
 			Assert.Equal("", Load.LoadString("password"));
 		}
 
-		// ---------- VW-APPINFO, VW-APPTERMS ----------
+		// ---------- app info, terms ----------
 		[Fact]
 		public void AppInfo_VersionDeviceWebsiteAndMadeByPage_TermsTextFromAdminData()
 		{
@@ -264,7 +264,7 @@ namespace Games.Tests
 			Assert.Empty(Application.openedURLs);
 		}
 
-		// ---------- VW-ASK, VW-QNA ----------
+		// ---------- ask, Q&A ----------
 		[Fact]
 		public void Ask_QuestionSentAndConfirmed_EmptyOneRefused()
 		{
@@ -302,7 +302,7 @@ namespace Games.Tests
 			Assert.False(SceneTable.Lookup(list + "QnAItem12/Answer").activeSelf);
 		}
 
-		// ---------- VW-BGM ----------
+		// ---------- background music ----------
 		[Fact]
 		public void Bgm_OffSavedAndApplied_StaysOffWhenTheSceneOpensAgain()
 		{
@@ -322,7 +322,7 @@ namespace Games.Tests
 			Assert.False(Harness.Get<SoundCtrl>("SoundRoot").bgm.mute);
 		}
 
-		// ---------- VW-VRMODE, VW-CAMMODE ----------
+		// ---------- VR mode, camera mode ----------
 		[Fact]
 		public void VRMode_CanvasCameraAndSideBarSwitch_AndBackToAppMode()
 		{
@@ -366,7 +366,7 @@ namespace Games.Tests
 			Assert.Equal("Touch VR\nMode", Text(m + "MenuButton1/MenuText"));
 		}
 
-		// ---------- VW-CURSOR, VW-RECENTER, VW-LOOK ----------
+		// ---------- cursor, recenter, look ----------
 		[Fact]
 		public void Cursor_OffAndOnWithItsToast()
 		{
@@ -397,7 +397,7 @@ namespace Games.Tests
 			Assert.Equal(SceneTable.Lookup("VRCameraPos").transform.eulerAngles.y, SceneTable.Lookup("Objects/UIBundle").transform.localEulerAngles.y, 1);
 		}
 
-		// ---------- VW-QUIT ----------
+		// ---------- quit ----------
 		[Fact]
 		public void Quit_FromTheTouchMenuDialog_EndsTheApp()
 		{
@@ -425,7 +425,7 @@ namespace Games.Tests
 			Assert.True(p.quit);
 		}
 
-		// ---------- VW-KEYBOARD ----------
+		// ---------- keyboard ----------
 		[Fact]
 		public void Keyboard_HangulComposedByGaze_ClosedBackToTheField_NumberPadForThePhone()
 		{

@@ -9,7 +9,7 @@ using static Games.Tests.Harness;
 
 namespace Games.Tests
 {
-	/// <summary>VR WORLD from its start: Intro-Scene and Start-Scene (issue 6), each job through the player and the server stand-in.</summary>
+	/// <summary>VR WORLD from its start: Intro-Scene and Start-Scene, each job through the player and the server stand-in.</summary>
 	public class StartSceneTests
 	{
 		const string Login = "Start_Canvas/LoginPanel/", Terms = "Start_Canvas/TermsOfUsePanel/", Register = "Start_Canvas/RegisterPanel/",

@@ -264,7 +264,7 @@ namespace Games.Tests
 			OpenContent(p, "Roller Coaster");
 			p.Do("click " + Detail + "PlayButton");
 			p.Do("wait 1");
-			string k = "Home_Canvas/CardInfoPanel_contentsDetail/";   // the detail page's own card panel (VW-CARD)
+			string k = "Home_Canvas/CardInfoPanel_contentsDetail/";   // the detail page's own card panel
 			Assert.True(Active(k.TrimEnd('/')));
 			p.Do("type " + k + "CardNumber_InputField 4242424242424242");
 			p.Do("type " + k + "ExpiryDateMM_InputField 12");
